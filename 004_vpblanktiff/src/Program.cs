@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
+using SWD_GUI;
 
 namespace vpblanktiff
 {
