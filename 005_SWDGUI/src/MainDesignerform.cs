@@ -10,7 +10,7 @@ using FreeImageAPI;
 
 namespace SWD_GUI
 {
-    static class Program
+    static partial class Program
     {
         /// <summary>
         /// The main entry point for the application.
@@ -29,20 +29,6 @@ namespace SWD_GUI
             {
                 Application.Run(new MainDesignerForm());
             }
-        }
-
-        /// <summary>
-        /// Calls are removed when TRACE is not defined, so the format arguments are not evaluated.
-        /// Frame 1 is the caller, so the logged method and line are the caller's. The line number
-        /// is 0 when no symbol file is present.
-        /// </summary>
-        [Conditional("TRACE")]
-        public static void DebugPrintTrace(string message)
-        {
-            System.Diagnostics.StackTrace triceFunc = new System.Diagnostics.StackTrace(true);
-            System.Diagnostics.StackFrame frame = triceFunc.GetFrame(1);
-            System.Diagnostics.Trace.WriteLine("SWD: " + frame.GetMethod().Name + ", "
-               + message + " @" + frame.GetFileLineNumber());
         }
     }
     /// <summary>

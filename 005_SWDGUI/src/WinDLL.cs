@@ -30,7 +30,7 @@ namespace SWD_GUI
                         , string lpDefault, Byte[] lpReturnedString, int nSize);
 
         [DllImport("vpsusb.dll", EntryPoint = "GetDeviceName")]
-        public static extern StringBuilder GetDeviceName();
+        public static extern string GetDeviceName();
 
         [DllImport("vpsusb.dll", EntryPoint = "VpsSetConfig")]
         public static extern void VpsSetConfig(string szSection, string szPar, string szValue);
@@ -103,7 +103,7 @@ namespace SWD_GUI
                     return false;
                 }
 
-                sbb = GetDeviceName();
+                sbb = new StringBuilder(GetDeviceName());
 
                 InputDeviceName = sbb.ToString();
 
