@@ -155,7 +155,7 @@ namespace SWD_GUI
 				EndOfstTextBoxTab1.Text = (OrgFNameTextBoxTab1.SelectionStart + OrgFNameTextBoxTab1.SelectionLength).ToString();
 				// Add is enabled only while the current selection passes validation. The result is
 				// green on success and red with the message on failure.
-				if (OutNameData.IsLegalOffstWordPair(OrgFNameTextBoxTab1.SelectionStart, slctdWordTextBoxTab1.Text, out errMsg))
+				if (OutNameData.IsLegalOffstWordPair(OrgFNameTextBoxTab1.SelectionStart, slctdWordTextBoxTab1.Text, ref errMsg))
 				{
 					slctdWordTextBoxTab1.BackColor = Color.FromArgb(192, 255, 192);
 					remrkLblTab1.Text = "";
@@ -315,7 +315,7 @@ namespace SWD_GUI
 		private void button6_Click(object sender, System.EventArgs e)
 		{
 			if ((this.OrgFNameTextBoxTab1.SelectionLength > 0) &&
-				this.OutNameData.AddOffstWordPair(this.OrgFNameTextBoxTab1.SelectionStart, this.slctdWordTextBoxTab1.Text, out this.errMsg))
+				this.OutNameData.AddOffstWordPair(this.OrgFNameTextBoxTab1.SelectionStart, this.slctdWordTextBoxTab1.Text, ref this.errMsg))
 			{
 				// Clearing the selection resets the offset display on the next mouse move, so the
 				// same word is not offered again.
@@ -352,7 +352,7 @@ namespace SWD_GUI
 
 		private void comboBox2_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (OutNameData.OutFileNameSetDelim(this.comboBox2.Text, out this.errMsg))
+			if (OutNameData.OutFileNameSetDelim(this.comboBox2.Text, ref this.errMsg))
 			{
 				this.formatOutResaultString();
 				this.ApplyButton.Enabled = true;
@@ -393,7 +393,7 @@ namespace SWD_GUI
 				if (ValuetextBoxTab2.Text != "")
 				{
 					if (this.OutNameData.IsLegalKeyValuePair(OrgFNameTextBoxTab2.SelectionStart, OrgFNameTextBoxTab2.SelectedText,
-															  this.ValueLstOfst, ValuetextBoxTab2.Text, out errMsg))
+															  this.ValueLstOfst, ValuetextBoxTab2.Text, ref errMsg))
 					{
 						AddToPrefixValueListbutton.Enabled = true;
 						PrefixtextBoxTab2.Text = ResTextBoxTab2.Text;
@@ -431,7 +431,7 @@ namespace SWD_GUI
 					// This mirrors SetAsPrefixButton_Click, with the roles of key and value
 					// reversed.
 					if (this.OutNameData.IsLegalKeyValuePair(this.KeyLstOfst, PrefixtextBoxTab2.Text, OrgFNameTextBoxTab2.SelectionStart,
-															  OrgFNameTextBoxTab2.SelectedText, out errMsg))
+															  OrgFNameTextBoxTab2.SelectedText, ref errMsg))
 					{
 						AddToPrefixValueListbutton.Enabled = true;
 						ResTextBoxTab2.BackColor = Color.White;
@@ -463,7 +463,7 @@ namespace SWD_GUI
 		/// </summary>
 		private void DelimcomboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (this.OutNameData.InFileNameSetDelim(this.DelimcomboBoxTab2.SelectedItem.ToString(), out this.errMsg))
+			if (this.OutNameData.InFileNameSetDelim(this.DelimcomboBoxTab2.SelectedItem.ToString(), ref this.errMsg))
 			{
 				this.DelimtextBoxTab2.Text = this.DelimcomboBoxTab2.SelectedItem.ToString();
 				this.RemarkLblTab2.Text = "Remarks: \n";
@@ -485,7 +485,7 @@ namespace SWD_GUI
 			if (this.PrefixtextBoxTab2.Text != ""	&&	this.ValuetextBoxTab2.Text != "")
 			{
 				if (this.OutNameData.AddKeyValuePair(this.KeyLstOfst, PrefixtextBoxTab2.Text, 
-													  this.ValueLstOfst, this.ValuetextBoxTab2.Text, out errMsg) == true)
+													  this.ValueLstOfst, this.ValuetextBoxTab2.Text, ref errMsg) == true)
 				{
 					this.ApplyButton.Enabled = true;
 					UpdateListBoxView();
@@ -524,19 +524,19 @@ namespace SWD_GUI
 			{
 				if (this.OutNameData.IsKeyValuePairStr(item))
 				{
-					this.OutNameData.ParseKeyValueString(item, out pref, out sufx);
+					this.OutNameData.ParseKeyValueString(item, ref pref, ref sufx);
 					// The value comes first and the key is in the description, so the preview uses
 					// only the value.
 					listItemString = string.Format("{0} ,(Key-Value Pair, Key = \"{1}\")", sufx,pref);
 				}
 				else if (this.OutNameData.IsWordOffsetPairStr(item))
 				{
-					OutNameData.ParseWordOffsetString(item, out pref, out sufx);
+					OutNameData.ParseWordOffsetString(item, ref pref, ref sufx);
 					listItemString = string.Format("{0} ,(Word Offset {1})", pref, sufx);
 				}
 				else if (this.OutNameData.IsTimeFormatStr(item))
 				{
-					OutNameData.ParseTimeFormatStr(item, out pref);
+					OutNameData.ParseTimeFormatStr(item, ref pref);
 					// Time items are shown as the time formatted with the stored format string.
 					listItemString = curTime.ToString(pref);
 				}
