@@ -277,7 +277,7 @@ namespace SWD_GUI
             return Array.ConvertAll(loc.Split(','), s => Convert.ToInt32(s.Trim()));
         }
 
-        private void PropertiesMenu_Click(object sender, EventArgs e)
+        internal void PropertiesMenu_Click(object sender, EventArgs e)
         {
             PageObject page = CurrentPage;
             if (page == null || page.GetCurrntObjType() == PageObject.CurrObject.UnKnown)
@@ -351,7 +351,7 @@ namespace SWD_GUI
             }
         }
 
-        private void IdTrigMenu_Click(object sender, EventArgs e)
+        internal void IdTrigMenu_Click(object sender, EventArgs e)
         {
             PageObject page = CurrentPage;
             if (page == null || page.GetCurrMarkType() != MetaDataType.DocId)
@@ -373,7 +373,7 @@ namespace SWD_GUI
             }
         }
 
-        private void LinesOrderMenu_Click(object sender, EventArgs e)
+        internal void LinesOrderMenu_Click(object sender, EventArgs e)
         {
             PageObject page = CurrentPage;
             if (page == null || !page.IsLineDefined())
@@ -395,7 +395,7 @@ namespace SWD_GUI
             pageView.Invalidate();
         }
 
-        private void OutPutNamingMenu_Click(object sender, EventArgs e)
+        internal void OutPutNamingMenu_Click(object sender, EventArgs e)
         {
             if (outFileNamePtrn == null)
                 return;
@@ -404,7 +404,7 @@ namespace SWD_GUI
             dlg.Dispose();
         }
 
-        private void InFileNameIdentMenu_Click(object sender, EventArgs e)
+        internal void InFileNameIdentMenu_Click(object sender, EventArgs e)
         {
             if (inFileNameIdent == null)
                 return;

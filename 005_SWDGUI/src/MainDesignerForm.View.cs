@@ -15,14 +15,14 @@ namespace SWD_GUI
     /// </summary>
     public partial class MainDesignerForm : Form
     {
-        private TextFileHandle txtFileHandle;
+        internal TextFileHandle txtFileHandle;
         private TiffHandle tiffHandle;
-        private List<PageObject> pageObjects = new List<PageObject>();
-        private OutFileNamePtrn outFileNamePtrn;
-        private InFileNameIdent inFileNameIdent;
-        private int curPage = 1;
+        internal List<PageObject> pageObjects = new List<PageObject>();
+        internal OutFileNamePtrn outFileNamePtrn;
+        internal InFileNameIdent inFileNameIdent;
+        internal int curPage = 1;
         private int zoom = 100;
-        private Bitmap pageImage;
+        internal Bitmap pageImage;
 
         private MenuStrip menuStrip;
         private Panel viewPanel;
@@ -138,12 +138,12 @@ namespace SWD_GUI
             OpenJob(dlg.FileName);
         }
 
-        private PageObject CurrentPage
+        internal PageObject CurrentPage
         {
             get { return (curPage >= 1 && curPage <= pageObjects.Count) ? pageObjects[curPage - 1] : null; }
         }
 
-        private void ShowPage(int pageNum)
+        internal void ShowPage(int pageNum)
         {
             if (tiffHandle == null || pageNum < 1 || pageNum > tiffHandle.getTotalPageNumber())
                 return;
@@ -158,7 +158,7 @@ namespace SWD_GUI
             UpdateStatus();
         }
 
-        private void SetZoom(int newZoom)
+        internal void SetZoom(int newZoom)
         {
             if (newZoom < 25 || newZoom > 200)
                 return;
@@ -174,7 +174,7 @@ namespace SWD_GUI
                 statusLabel.Text = String.Format("{0}   Page {1} of {2}   Zoom {3}%", txtFileHandle.DocName, curPage, tiffHandle.getTotalPageNumber(), zoom);
         }
 
-        private void LogMenu_Click(object sender, EventArgs e)
+        internal void LogMenu_Click(object sender, EventArgs e)
         {
             LogDataForm logForm = new LogDataForm();
             logForm.Show(this);

@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using SWD_GUI;
+using Xunit;
+
+namespace SWD.Tests
+{
+    /// <summary>The designer's main window on a two-page job, driven through its own handlers (DISPLAY needed).</summary>
+    [Collection("Windows")]
+    public class DesignerWindowTests
+    {
+        static readonly Rectangle InvoiceBox = Rectangle.FromLTRB(90, 95, 230, 130);
+        static readonly Rectangle NumberBox = Rectangle.FromLTRB(240, 200, 320, 235);
+
+        // A job whose page 1 holds "INVOICE" at (100,119) and "4711" at (250,219), raw text files that
+        // the window converts on opening ([EMF] Count=0), and pages of 850x1100 and 800x1000.
+        static string MakeJob()
+        {
+            string dir = Support.NewDir();
+            string cfg = Path.Combine(dir, "vpsusb.ini");
+            File.WriteAllLines(cfg, new[] { "[General]", "ImageFolder=" + Path.Combine(dir, "Inbox"), "SwdWorkspace=" + Path.Combine(dir, "Work") });
+            Environment.SetEnvironmentVariable("VPSUSB_CONFIG", cfg);
+            File.WriteAllLines(Path.Combine(dir, "page1.txt"), new[] { "hdr", "0,0,0,72,86,0,0,0,0,0,0,\"INVOICE\"", "0,0,0,180,158,0,0,0,0,0,0,\"4711\"" });
+            File.WriteAllLines(Path.Combine(dir, "page2.txt"), new[] { "hdr", "0,0,0,72,648,0,0,0,0,0,0,\"Signature:\"" });
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start("convert", "-size 850x1100 xc:white -size 800x1000 xc:white \"" + Path.Combine(dir, "INV_ID_777_A.tif") + "\""))
+                p.WaitForExit();
+            string ini = Path.Combine(dir, "job.ini");
+            File.WriteAllLines(ini, new[] { "[Document]", "Name=INV_ID_777_A.tif", "HorizontalResolution=100", "VerticalResolution=100",
+                "[TXT]", "Count=2", "FILE0=page1.txt", "FILE1=page2.txt", "[EMF]", "Count=0", "[ResTIFF]", "TifFile=INV_ID_777_A.tif" });
+            return ini;
+        }
+
+        static MainDesignerForm OpenWindow()
+        {
+            MainDesignerForm form = new MainDesignerForm(new[] { MakeJob() });
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        static T Private<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        static void Invoke(object owner, string method)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+
+        // Answers the modal dialog of type T that the next call opens.
+        static void WhenDialogOpens<T>(Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is T && open.Visible)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        answer((T)open);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        static List<AreaMark> Marks(PageObject page)
+        {
+            List<AreaMark> marks = new List<AreaMark>();
+            IEnumerator<AreaMark> it = page.GetMarksEnumarator();
+            while (it.MoveNext())
+                marks.Add(it.Current);
+            return marks;
+        }
+
+        static List<HLineMark> Lines(PageObject page)
+        {
+            List<HLineMark> lines = new List<HLineMark>();
+            IEnumerator<HLineMark> it = page.GetLinesEnumarator();
+            while (it.MoveNext())
+                lines.Add(it.Current);
+            return lines;
+        }
+
+        [Fact]
+        public void WindowOpensJobPagesAndZooms()
+        {
+            using (MainDesignerForm form = OpenWindow())
+            {
+                Assert.Equal("100, 119, charset: ansi: \"INVOICE\"", File.ReadAllLines(Path.Combine(Path.GetDirectoryName(form.txtFileHandle.IniFilePath), "page1.txt"))[0]);
+                Assert.Equal(new[] { 1, 2 }, form.pageObjects.ConvertAll(p => p.PageNum).ToArray());
+                Assert.Equal(new Size(850, 1100), form.pageImage.Size);
+                form.ShowPage(2);
+                Assert.Equal(2, form.curPage);
+                Assert.Equal(new Size(800, 1000), form.pageImage.Size);
+                form.SetZoom(50);
+                Assert.Equal(new Size(400, 500), form.pageImage.Size);
+                form.ShowPage(3);
+                Assert.Equal(2, form.curPage);
+                form.LogMenu_Click(null, EventArgs.Empty);
+                List<string> log = new List<string>();
+                LogData.ExportAllLogToList(ref log);
+                Assert.Contains(log, l => l.Contains("Opened job") && l.Contains("2 pages"));
+            }
+        }
+
+        [Fact]
+        public void EachMarkTypeIsAddedWithItsPageTextAndOverlapIsRefused()
+        {
+            using (MainDesignerForm form = OpenWindow())
+            {
+                PageObject page = form.CurrentPage;
+                Assert.True(form.AddMarkOfType(MetaDataType.Trigger, InvoiceBox));
+                WhenDialogOpens<DataFieldNameForm>(dlg =>
+                {
+                    Private<TextBox>(dlg, "FieldNametextBox").Text = "InvoiceNo";
+                    Private<Button>(dlg, "OKButton").PerformClick();
+                });
+                Assert.True(form.AddMarkOfType(MetaDataType.DataField, NumberBox));
+                Assert.True(form.AddMarkOfType(MetaDataType.DocId, Rectangle.FromLTRB(400, 95, 500, 130)));
+                Assert.True(form.AddMarkOfType(MetaDataType.OutFileName, Rectangle.FromLTRB(400, 200, 500, 235)));
+                Assert.True(form.AddMarkOfType(MetaDataType.ImgField, Rectangle.FromLTRB(100, 400, 300, 500)));
+                Assert.True(form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(100, 880, 400, 920)));
+                Assert.False(form.AddMarkOfType(MetaDataType.DocId, Rectangle.FromLTRB(200, 120, 260, 210)));
+
+                Assert.Equal(5, Marks(page).Count);
+                HLineMark line = Assert.Single(Lines(page));
+                Assert.Equal(new Point(120, 900), line.getLineCoardsLeft(100));
+                Assert.Equal(new Point(380, 900), line.getLineCoardsRight(100));
+                Assert.Equal(Rectangle.FromLTRB(100, 880, 400, 920), line.GetRect(100));
+                Assert.Equal("4711", page.GetMarkText(MetaDataType.DataField, NumberBox.Left, NumberBox.Top, NumberBox.Right, NumberBox.Bottom));
+                Assert.True(page.findClosestToCoards(250, 210));
+                Assert.Equal("InvoiceNo", page.GetCurrMarkFieldText());
+                List<string> names = new List<string>();
+                form.outFileNamePtrn.GetFinalStringList(names);
+                Assert.Equal(new[] { MainDesignerForm.OutNameEntry("", 1) }, names);
+
+                Assert.True(page.findClosestToCoards(300, 450));
+                form.DeleteSelection();
+                Assert.Equal(4, Marks(page).Count);
+            }
+        }
+
+        [Fact]
+        public void MovesAndResizesCommitWhenLegalAndSnapBackOtherwise()
+        {
+            using (MainDesignerForm form = OpenWindow())
+            {
+                PageObject page = form.CurrentPage;
+                form.AddMarkOfType(MetaDataType.DocId, Rectangle.FromLTRB(90, 300, 230, 340));
+                form.AddMarkOfType(MetaDataType.Trigger, InvoiceBox);
+                form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(100, 880, 400, 920));
+
+                Assert.True(page.findClosestToCoards(100, 310));
+                AreaMark moving = new AreaMark();
+                page.GetCurrMark(moving);
+                moving.setStartMovePoint(100, 310);
+                moving.setMovePoint(100, 100);
+                Assert.False(form.CommitMarkMove(page, moving));
+                Assert.Contains(Marks(page), m => m.AreaType == MetaDataType.DocId && m.GetRect(100) == Rectangle.FromLTRB(90, 300, 230, 340));
+
+                moving.setStartMovePoint(100, 100);
+                moving.setMovePoint(250, 210);
+                Assert.True(form.CommitMarkMove(page, moving));
+                Assert.Equal("4711", page.GetMarkText(MetaDataType.DocId, 240, 200, 380, 240));
+
+                Assert.True(page.findClosestToCoards(375, 235));
+                page.GetCurrMark(moving);
+                moving.setStartMovePoint(378, 238);
+                moving.setDiagonalResizeMove(400, 260);
+                Assert.True(form.CommitMarkMove(page, moving));
+                Assert.Contains(Marks(page), m => m.GetRect(100) == Rectangle.FromLTRB(240, 200, 402, 262));
+
+                Assert.True(page.findClosestToCoards(200, 900));
+                HLineMark line = new HLineMark();
+                page.GetCurrLine(line);
+                line.setStartMovePoint(200, 900);
+                line.setMovePoint(200, 950);
+                Assert.True(form.CommitLineMove(page, line));
+                Assert.Equal(new Point(120, 950), Assert.Single(Lines(page)).getLineCoardsLeft(100));
+            }
+        }
+
+        [Fact]
+        public void PropertiesAttachAndDetachTriggersAndSetTheSignatureType()
+        {
+            using (MainDesignerForm form = OpenWindow())
+            {
+                PageObject page = form.CurrentPage;
+                form.AddMarkOfType(MetaDataType.Trigger, InvoiceBox);
+                form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(100, 880, 400, 920));
+
+                Assert.True(page.findClosestToCoards(200, 900));
+                WhenDialogOpens<ProperTiesForm>(dlg =>
+                {
+                    Private<ComboBox>(dlg, "TrigsComboBox").SelectedIndex = 1;
+                    Private<CheckBox>(dlg, "checkIsTrigGlpl").Checked = true;
+                    Private<ComboBox>(dlg, "SigBoxCmboBox").Text = "Mandatory";
+                    Private<Button>(dlg, "OKbutton").PerformClick();
+                });
+                form.PropertiesMenu_Click(null, EventArgs.Empty);
+                Assert.True(page.findClosestToCoards(200, 900));
+                Assert.Equal("INVOICE", page.GetCurrMarkAttachedTrigText());
+                Assert.True(page.IsCurrMarkAttachedToTrigGlpl());
+                Assert.Equal(SigBoxType.Mandatory, Assert.Single(Lines(page)).SigBoxType);
+
+                WhenDialogOpens<ProperTiesForm>(dlg =>
+                {
+                    Private<ComboBox>(dlg, "TrigsComboBox").SelectedIndex = 0;
+                    Private<Button>(dlg, "OKbutton").PerformClick();
+                });
+                form.PropertiesMenu_Click(null, EventArgs.Empty);
+                Assert.True(page.findClosestToCoards(200, 900));
+                Assert.False(page.IsCurrMarkAttachedToTrig());
+                Assert.Equal(SigBoxType.Mandatory, Assert.Single(Lines(page)).SigBoxType);
+            }
+        }
+
+        [Fact]
+        public void DocIdIsAttachedToATriggerAndBoxesAreReordered()
+        {
+            using (MainDesignerForm form = OpenWindow())
+            {
+                PageObject page = form.CurrentPage;
+                form.AddMarkOfType(MetaDataType.Trigger, InvoiceBox);
+                form.AddMarkOfType(MetaDataType.DocId, NumberBox);
+                form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(100, 880, 400, 920));
+                form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(100, 600, 400, 640));
+
+                Assert.True(page.findClosestToCoards(250, 210));
+                WhenDialogOpens<IdTrigsForm>(dlg =>
+                {
+                    Private<ListBox>(dlg, "listBoxTrigs").SelectedIndex = 0;
+                    Invoke(dlg, "Confirm_Click");
+                });
+                form.IdTrigMenu_Click(null, EventArgs.Empty);
+                Assert.True(page.findClosestToCoards(250, 210));
+                Assert.Equal("INVOICE", page.GetCurrMarkAttachedTrigText());
+
+                WhenDialogOpens<LinesOrderForm>(dlg =>
+                {
+                    Private<ListBox>(dlg, "listBox1").SelectedIndex = 1;
+                    Invoke(dlg, "UpListBoxButton_Click");
+                    Invoke(dlg, "OKButton1_Click");
+                });
+                form.LinesOrderMenu_Click(null, EventArgs.Empty);
+                Assert.Equal(new[] { 620, 900 }, Lines(page).ConvertAll(l => l.getLineCoardsLeft(100).Y).ToArray());
+            }
+        }
+
+        [Fact]
+        public void OutputNameKeyValueRuleNeedsTheDelimiterBetweenKeyAndValue()
+        {
+            OutFileNamePtrn rules = new OutFileNamePtrn("INV_ID_777_A.tif");
+            string err = null;
+            Assert.True(rules.InFileNameSetDelim("_", ref err));
+            Assert.False(rules.AddKeyValuePair(4, "ID", 6, "777", ref err));
+            Assert.False(rules.AddKeyValuePair(4, "ID", 8, "77", ref err));
+            Assert.True(rules.AddKeyValuePair(4, "ID", 7, "777", ref err));
+            Assert.False(rules.AddOffstWordPair(7, "777", ref err));
+            Assert.False(rules.InFileNameSetDelim("-", ref err));
+            List<string> list = new List<string>();
+            rules.GetFinalStringList(list);
+            string key = null, value = null, keyOfst = null, valueOfst = null;
+            Assert.True(rules.ParseKeyValueDetails(Assert.Single(list), ref key, ref value, ref keyOfst, ref valueOfst));
+            Assert.Equal(new[] { "ID", "777", "4", "7" }, new[] { key, value, keyOfst, valueOfst });
+        }
+    }
+}
