@@ -5,6 +5,7 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Text;
 using System.Diagnostics;
+using SWD_GUI;
 
 namespace RunTimeDataManage
 {

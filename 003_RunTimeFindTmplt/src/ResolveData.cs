@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Diagnostics;
 using System.Security.Cryptography;
+using SWD_GUI;
 
 namespace RunTimeFindTmplt
 {

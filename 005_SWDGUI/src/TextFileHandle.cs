@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Diagnostics;
 using System.Text;
@@ -17,6 +18,20 @@ namespace SWD_GUI
         private String iniFilePath;
         private int txtFilesCount;
         private String docName;
+        private Boolean buildPath;
+        private static Boolean isInitialized = false;
+
+        // True once a handle has read its ini through to the end.
+        public static Boolean IsInitialized
+        {
+            get { return isInitialized; }
+        }
+
+        // The job ini's [RunTime] TemplatePath (written by RunTimeFindTmplt), "ErrorNoValueFound" when absent.
+        public String TempltPath
+        {
+            get { return new IniFile(iniFilePath).IniReadValue("RunTime", "TemplatePath"); }
+        }
 
         public int TxtFilesCount
         {
@@ -107,6 +122,92 @@ namespace SWD_GUI
             return (String.Empty);
         }
 
+        // The words inside the rectangle, as above, when their count is not wanted.
+        public String searchTextFile(int PageNum, int xMin, int yMin, int xMax, int yMax)
+        {
+            int Count = 0;
+            return searchTextFile(PageNum, xMin, yMin, xMax, yMax, ref Count);
+        }
+
+        /// <summary>
+        /// The scaled positions where the word stands on the page: a charset line whose quoted text is
+        /// the word, or the first of consecutive lines whose texts joined by spaces (as searchTextFile
+        /// joins them) are the word. A page that cannot be read gives none.
+        /// </summary>
+        private List<int[]> findWord(int PageNum, String word)
+        {
+            List<int[]> found = new List<int[]>();
+            List<int[]> coords = new List<int[]>();
+            List<String> texts = new List<String>();
+            try
+            {
+                foreach (String line in File.ReadAllLines(txtFilePath[PageNum - 1]))
+                {
+                    if (line.Contains("charset:"))
+                    {
+                        string[] sArray = line.Split(',');
+                        coords.Add(new int[] { Convert.ToInt32(sArray[0]) / HorizentaScale, Convert.ToInt32(sArray[1]) / VerticalScale });
+                        texts.Add(line.Split('"')[1]);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("The file could not be read:");
+                Console.WriteLine(e.Message);
+            }
+            for (int i = 0; i < texts.Count; i++)
+            {
+                String joined = texts[i];
+                for (int j = i + 1; joined.Length < word.Length && j < texts.Count; j++)
+                {
+                    joined += " " + texts[j];
+                }
+                if (joined == word)
+                {
+                    found.Add(coords[i]);
+                }
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// True only when the word is on the page; xOut, yOut are its first place, on the same scale
+        /// as the rectangle form.
+        /// </summary>
+        public Boolean searchTextCoards(int PageNum, String word, ref int xOut, ref int yOut)
+        {
+            List<int[]> found = findWord(PageNum, word);
+            if (found.Count == 0)
+            {
+                return (false);
+            }
+            xOut = found[0][0];
+            yOut = found[0][1];
+            return (true);
+        }
+
+        // Every place of the word on every page, in page order; the three lists are read in step.
+        public void cashTrigCoords(String word, ref List<int> PgNums, ref List<int> xOuts, ref List<int> yOuts)
+        {
+            for (int PageNum = 1; PageNum <= txtFilesCount; PageNum++)
+            {
+                foreach (int[] xy in findWord(PageNum, word))
+                {
+                    PgNums.Add(PageNum);
+                    xOuts.Add(xy[0]);
+                    yOuts.Add(xy[1]);
+                }
+            }
+        }
+
+        // The page's [TIFF] file (PageNum is 1-based), joined with the ini's folder as the text files are.
+        public String GetTiffPath(int PageNum)
+        {
+            String tiffPath = new IniFile(iniFilePath).IniReadValue("TIFF", "FILE" + (PageNum - 1).ToString());
+            return buildPath ? Path.Combine(Path.GetDirectoryName(iniFilePath), tiffPath) : tiffPath;
+        }
+
         /// <summary>
         /// Finds the scaled position of the first charset line inside the rectangle. It returns
         /// true even when none is found, leaving both outputs -1. It returns false only when
@@ -168,6 +269,7 @@ namespace SWD_GUI
         {
             IniFile file;
             Boolean cnvrtTxt = false;
+            isInitialized = false;
 
             file = new IniFile(IniFilePath);
             String FilePath = Path.GetDirectoryName(IniFilePath);
@@ -192,6 +294,7 @@ namespace SWD_GUI
             }
 
             iniFilePath = IniFilePath;
+            buildPath = BuildPath;
             txtFilePath = new String[Count];
             // Check whether emr file exist. If not exist, convert txt file to emf txt file.
             value = file.IniReadValue("EMF", "Count");
@@ -248,6 +351,7 @@ namespace SWD_GUI
             {
                 multiPageTiffPath = Path.Combine(FilePath, multiPageTiffPath);
             }
+            isInitialized = true;
         }
 
         /// <summary>

@@ -15,13 +15,15 @@ namespace SWD_GUI
         const string InstVersion = "VPsign";
         public static string InstallPath = "";
         public static string VpsInbxFldr = String.Empty;
-        public static int VPrintWidth = 800;
+        public static int PaperWidth = 800;
         public static string InPutFilePath = "";
         public static string InputDeviceName = String.Empty;
         public static string VpsTempltsFldr = String.Empty;
         public static string VpsScrptsFldr = String.Empty;
         public static string SwdWorkingFolder = String.Empty;
         public static string PublishFolder = String.Empty;
+        public static string VpsOutbxFldr = String.Empty;
+        public static string VpsDatFldPath = String.Empty;
 
         //POPUP
 
@@ -194,6 +196,32 @@ namespace SWD_GUI
                     Directory.CreateDirectory(SwdWorkingFolder);
                 }
                             //***********
+
+                retVal = WinDLL.VpsGetConfig("General", "OutFolder", "ErrorNoAdvFolderFound", rStringBuf, 512);
+
+                sbb = new StringBuilder();
+                sbb.Append(Encoding.ASCII.GetChars(rStringBuf, 0, retVal));
+                if (sbb.ToString() != "ErrorNoAdvFolderFound")
+                {
+                    VpsOutbxFldr = sbb.ToString();
+                }
+                else
+                {
+                    // Same parent-of-inbox derivation, this time for the outbox.
+                    String[] EffectiveDirList = VpsInbxFldr.Split(new char[] { '\\', '/' });
+                    VpsOutbxFldr = String.Empty;
+
+                    for (int i = 0; i < EffectiveDirList.Length - 1; i++)
+                    {
+                        VpsOutbxFldr = Path.Combine(VpsOutbxFldr, EffectiveDirList[i]);
+                    }
+                    VpsOutbxFldr = Path.Combine(VpsOutbxFldr, "OutBox");
+                    WinDLL.VpsSetConfig("General", "OutFolder", VpsOutbxFldr);
+                }
+                if (!Directory.Exists(VpsOutbxFldr))
+                {
+                    Directory.CreateDirectory(VpsOutbxFldr);
+                }
                 
                 PublishFolder = VpsInbxFldr;
 
@@ -223,7 +251,11 @@ namespace SWD_GUI
             VpsSetConfig("General", "SwdWorkspace", nWrkFldr);
 
         }
-        public static int SigWizFile(string sFile, string outFile, out string sMsg, char smFlag)
+        /// <summary>
+        /// tmpltRes is the template's result: 2 when it holds typed or document-wide signature lines, which
+        /// take the wizard's vpsGetSignWizToFileV; otherwise vpsGetSignWizToFile.
+        /// </summary>
+        public static int SigWizFile(string sFile, string outFile, out string sMsg, char smFlag, int tmpltRes)
         {
             StringBuilder updFile = new StringBuilder(255);
             updFile.Remove(0, updFile.Length);
@@ -247,11 +279,28 @@ namespace SWD_GUI
             sgnWzOtFl.Append(outFile);
 
             // 300 matches the capacity of smsg handed to the native code for its message text.
-            int sFileSucc = vpsGetSignWizToFileV(updFile, sgnWzOtFl, smsg, 300);
+            int sFileSucc = (tmpltRes == 2) ? vpsGetSignWizToFileV(updFile, sgnWzOtFl, smsg, 300) : vpsGetSignWizToFile(updFile, sgnWzOtFl, smsg, 300);
             sMsg = Convert.ToString(smsg);
 
 
             return sFileSucc;
+        }
+        /// <summary>
+        /// Levels 3 info, 4 warning, 5 error: written to standard error, where a person running the runtime
+        /// programs sees it, and to the log that the designer's log view shows.
+        /// </summary>
+        public static void PutMessage(int level, string msg)
+        {
+            LogLevel logLevel = (level == 3) ? LogLevel.INFO : (level == 4) ? LogLevel.WARN : (level == 5) ? LogLevel.ERROR : LogLevel.DEBUG;
+            Console.Error.WriteLine("{0}: {1}", logLevel, msg);
+            LogData.addToLog(logLevel, msg);
+        }
+        /// <summary>
+        /// Prefixes the message with the calling method's name, as Program.DebugPrintTrace does.
+        /// </summary>
+        public static string frmtDebugMessage(string msg)
+        {
+            return new System.Diagnostics.StackFrame(1).GetMethod().Name + " : " + msg;
         }
         /// <summary>
         /// Resets the wizard state by aborting any current session.

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading.Tasks;
 
 namespace SWD.Tests
 {
@@ -19,14 +20,59 @@ namespace SWD.Tests
         /// <summary>Runs one of the programs with mono and returns its exit code.</summary>
         public static int Run(string exe, string args, out string stderr)
         {
+            return Run(exe, args, null, null, out stderr);
+        }
+
+        /// <summary>
+        /// Runs one of the programs as above with VPSUSB_CONFIG (when given) naming the device configuration.
+        /// With boxTitle the program runs on a display of its own (a new Xvfb), where every message box of
+        /// that title is answered with Return, so a path that tells its user in a box ends unattended.
+        /// </summary>
+        public static int Run(string exe, string args, string vpsusbConfig, string boxTitle, out string stderr)
+        {
             ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(InstallDir, exe) + "\" " + args);
             psi.UseShellExecute = false;
             psi.RedirectStandardError = true;
-            using (Process p = Process.Start(psi))
+            if (vpsusbConfig != null)
+                psi.EnvironmentVariables["VPSUSB_CONFIG"] = vpsusbConfig;
+            Process xvfb = null;
+            if (boxTitle != null)
             {
-                stderr = p.StandardError.ReadToEnd();
-                p.WaitForExit();
-                return p.ExitCode;
+                ProcessStartInfo x = new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp");
+                x.UseShellExecute = false;
+                x.RedirectStandardOutput = true;
+                xvfb = Process.Start(x);
+                psi.EnvironmentVariables["DISPLAY"] = ":" + xvfb.StandardOutput.ReadLine().Trim();
+            }
+            try
+            {
+                using (Process p = Process.Start(psi))
+                {
+                    Task<string> err = p.StandardError.ReadToEndAsync();
+                    while (!p.WaitForExit(300) && xvfb != null)
+                    {
+                        ProcessStartInfo key = new ProcessStartInfo("xdotool", "search --name \"" + boxTitle + "\" key --window %@ Return");
+                        key.UseShellExecute = false;
+                        key.RedirectStandardError = true;
+                        key.EnvironmentVariables["DISPLAY"] = psi.EnvironmentVariables["DISPLAY"];
+                        using (Process k = Process.Start(key))
+                        {
+                            k.StandardError.ReadToEnd();
+                            k.WaitForExit();
+                        }
+                    }
+                    p.WaitForExit();
+                    stderr = err.Result;
+                    return p.ExitCode;
+                }
+            }
+            finally
+            {
+                if (xvfb != null)
+                {
+                    Process.Start("kill", xvfb.Id.ToString()).WaitForExit();
+                    xvfb.WaitForExit();
+                }
             }
         }
     }
