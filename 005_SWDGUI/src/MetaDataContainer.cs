@@ -152,6 +152,20 @@ namespace SWD_GUI
 
         }
 
+        // Triggers hold id positions, so their back links follow an id's removal, as DeleteTrigAux
+        // makes the ids' links follow a trigger's.
+        private void DeleteIdAux(int indx1)
+        {
+            foreach (BasicMetaDataObject obj in Trigs)
+            {
+                int indx2 = obj.GetIndex();
+                if (indx1 == indx2)
+                    obj.SetIndex(-1);
+                else if (indx1 < indx2)
+                    obj.SetIndex(indx2 - 1);
+            }
+        }
+
         // Mark / id deleting method
         public bool DeleteId(int xMin, int yMin, int xMax, int yMax, MetaDataType type)
         {
@@ -166,6 +180,7 @@ namespace SWD_GUI
 
             // remove the area
             Ids.RemoveAt(indx);
+            DeleteIdAux(indx);
 
             return true;
         }
@@ -750,6 +765,7 @@ namespace SWD_GUI
                 return false;
             // remove the area
             Ids.RemoveAt(IdsIndx);
+            DeleteIdAux(IdsIndx);
             // The focus is cleared because the index no longer names the removed entry.
             IdsIndx = -1;
             return true;
@@ -1023,7 +1039,7 @@ namespace SWD_GUI
                 // trig with index attched to an id in ioncluded in xml
                 // also when indes is plane id 
                 if ((obj.GetIndex() != -1) &&
-                    (Ids[obj.GetIndex()].GetDataType() != MetaDataType.DocId))
+                    (Ids[obj.GetIndex()].GetDataType() != MetaDataType.DocId) && (Ids[obj.GetIndex()].GetDataType() != MetaDataType.SigLine))
                 {
                     obj.GetCoards(ref minTrigX, ref minTrigY,
                                            ref maxTrigX, ref maxTrigY);

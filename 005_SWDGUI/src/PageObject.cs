@@ -700,7 +700,7 @@ namespace SWD_GUI
                     xmlWriter.WriteAttributeString("Type", "OfstTrig");
 
                     xmlWriter.WriteElementString("TrigWord", MetaDatCont.GetCurrIdAttachedTrigText());
-                    xmlWriter.WriteElementString("SigType", LineElm.SigBoxType.ToString());
+                    if (LineElm.SigBoxType != SigBoxType.Unknown) xmlWriter.WriteElementString("SigType", LineElm.SigBoxType.ToString());
                     xmlWriter.WriteElementString("XminOfst", (xMin - xMinPage).ToString());
                     xmlWriter.WriteElementString("YminOfst", (yMin - yMinPage).ToString());
                     xmlWriter.WriteElementString("XmaxOfst", (xMax - xMinPage).ToString());
@@ -712,7 +712,7 @@ namespace SWD_GUI
                 {
                     xmlWriter.WriteStartElement("SignLine");
                     xmlWriter.WriteAttributeString("Type", "OfstDoc");
-                    xmlWriter.WriteElementString("SigType", LineElm.SigBoxType.ToString());
+                    if (LineElm.SigBoxType != SigBoxType.Unknown) xmlWriter.WriteElementString("SigType", LineElm.SigBoxType.ToString());
                     xmlWriter.WriteElementString("Xmin", xMin.ToString());
                     xmlWriter.WriteElementString("Ymin", yMin.ToString());
                     xmlWriter.WriteElementString("Xmax", xMax.ToString());

@@ -258,6 +258,31 @@ namespace SWD.Tests
         }
 
         [Fact]
+        public void DeletingAnIdKeepsLaterDocumentWideLinks()
+        {
+            using (MainDesignerForm form = OpenWindow())
+            {
+                PageObject page = form.CurrentPage;
+                form.AddMarkOfType(MetaDataType.Trigger, InvoiceBox);
+                form.AddMarkOfType(MetaDataType.DocId, NumberBox);
+                form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(100, 880, 400, 920));
+                Assert.True(page.findClosestToCoards(200, 900));
+                Assert.True(page.AttachCurrLineToTrig(InvoiceBox.Left, InvoiceBox.Top, InvoiceBox.Right, InvoiceBox.Bottom, true));
+
+                Assert.True(page.findClosestToCoards(250, 210));
+                form.DeleteSelection();
+                Assert.True(page.findClosestToCoards(200, 900));
+                Assert.True(page.IsCurrMarkAttachedToTrigGlpl());
+                StringWriter text = new StringWriter();
+                System.Xml.XmlTextWriter xml = new System.Xml.XmlTextWriter(text);
+                xml.WriteStartElement("GlopalTrigsData");
+                page.ExportPageGlplTrigToXML(ref xml, form.txtFileHandle);
+                xml.WriteEndElement();
+                Assert.Contains("<TrigWord>INVOICE</TrigWord>", text.ToString());
+            }
+        }
+
+        [Fact]
         public void OutputNameKeyValueRuleNeedsTheDelimiterBetweenKeyAndValue()
         {
             OutFileNamePtrn rules = new OutFileNamePtrn("INV_ID_777_A.tif");
