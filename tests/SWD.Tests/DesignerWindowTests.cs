@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using SWD_GUI;
 using Xunit;
@@ -40,37 +39,6 @@ namespace SWD.Tests
             form.Show();
             Application.DoEvents();
             return form;
-        }
-
-        static T Private<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        static void Invoke(object owner, string method)
-        {
-            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
-        }
-
-        // Answers the modal dialog of type T that the next call opens.
-        static void WhenDialogOpens<T>(Action<T> answer) where T : Form
-        {
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open is T && open.Visible)
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        answer((T)open);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
         }
 
         static List<AreaMark> Marks(PageObject page)
@@ -120,10 +88,10 @@ namespace SWD.Tests
             {
                 PageObject page = form.CurrentPage;
                 Assert.True(form.AddMarkOfType(MetaDataType.Trigger, InvoiceBox));
-                WhenDialogOpens<DataFieldNameForm>(dlg =>
+                Support.WhenDialogOpens<DataFieldNameForm>(dlg =>
                 {
-                    Private<TextBox>(dlg, "FieldNametextBox").Text = "InvoiceNo";
-                    Private<Button>(dlg, "OKButton").PerformClick();
+                    Support.Private<TextBox>(dlg, "FieldNametextBox").Text = "InvoiceNo";
+                    Support.Private<Button>(dlg, "OKButton").PerformClick();
                 });
                 Assert.True(form.AddMarkOfType(MetaDataType.DataField, NumberBox));
                 Assert.True(form.AddMarkOfType(MetaDataType.DocId, Rectangle.FromLTRB(400, 95, 500, 130)));
@@ -200,12 +168,12 @@ namespace SWD.Tests
                 form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(100, 880, 400, 920));
 
                 Assert.True(page.findClosestToCoards(200, 900));
-                WhenDialogOpens<ProperTiesForm>(dlg =>
+                Support.WhenDialogOpens<ProperTiesForm>(dlg =>
                 {
-                    Private<ComboBox>(dlg, "TrigsComboBox").SelectedIndex = 1;
-                    Private<CheckBox>(dlg, "checkIsTrigGlpl").Checked = true;
-                    Private<ComboBox>(dlg, "SigBoxCmboBox").Text = "Mandatory";
-                    Private<Button>(dlg, "OKbutton").PerformClick();
+                    Support.Private<ComboBox>(dlg, "TrigsComboBox").SelectedIndex = 1;
+                    Support.Private<CheckBox>(dlg, "checkIsTrigGlpl").Checked = true;
+                    Support.Private<ComboBox>(dlg, "SigBoxCmboBox").Text = "Mandatory";
+                    Support.Private<Button>(dlg, "OKbutton").PerformClick();
                 });
                 form.PropertiesMenu_Click(null, EventArgs.Empty);
                 Assert.True(page.findClosestToCoards(200, 900));
@@ -213,10 +181,10 @@ namespace SWD.Tests
                 Assert.True(page.IsCurrMarkAttachedToTrigGlpl());
                 Assert.Equal(SigBoxType.Mandatory, Assert.Single(Lines(page)).SigBoxType);
 
-                WhenDialogOpens<ProperTiesForm>(dlg =>
+                Support.WhenDialogOpens<ProperTiesForm>(dlg =>
                 {
-                    Private<ComboBox>(dlg, "TrigsComboBox").SelectedIndex = 0;
-                    Private<Button>(dlg, "OKbutton").PerformClick();
+                    Support.Private<ComboBox>(dlg, "TrigsComboBox").SelectedIndex = 0;
+                    Support.Private<Button>(dlg, "OKbutton").PerformClick();
                 });
                 form.PropertiesMenu_Click(null, EventArgs.Empty);
                 Assert.True(page.findClosestToCoards(200, 900));
@@ -237,20 +205,20 @@ namespace SWD.Tests
                 form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(100, 600, 400, 640));
 
                 Assert.True(page.findClosestToCoards(250, 210));
-                WhenDialogOpens<IdTrigsForm>(dlg =>
+                Support.WhenDialogOpens<IdTrigsForm>(dlg =>
                 {
-                    Private<ListBox>(dlg, "listBoxTrigs").SelectedIndex = 0;
-                    Invoke(dlg, "Confirm_Click");
+                    Support.Private<ListBox>(dlg, "listBoxTrigs").SelectedIndex = 0;
+                    Support.Invoke(dlg, "Confirm_Click");
                 });
                 form.IdTrigMenu_Click(null, EventArgs.Empty);
                 Assert.True(page.findClosestToCoards(250, 210));
                 Assert.Equal("INVOICE", page.GetCurrMarkAttachedTrigText());
 
-                WhenDialogOpens<LinesOrderForm>(dlg =>
+                Support.WhenDialogOpens<LinesOrderForm>(dlg =>
                 {
-                    Private<ListBox>(dlg, "listBox1").SelectedIndex = 1;
-                    Invoke(dlg, "UpListBoxButton_Click");
-                    Invoke(dlg, "OKButton1_Click");
+                    Support.Private<ListBox>(dlg, "listBox1").SelectedIndex = 1;
+                    Support.Invoke(dlg, "UpListBoxButton_Click");
+                    Support.Invoke(dlg, "OKButton1_Click");
                 });
                 form.LinesOrderMenu_Click(null, EventArgs.Empty);
                 Assert.Equal(new[] { 620, 900 }, Lines(page).ConvertAll(l => l.getLineCoardsLeft(100).Y).ToArray());

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using SWD_GUI;
@@ -53,24 +52,19 @@ namespace SWD.Tests
                 p.WaitForExit();
         }
 
-        static T Private<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         // Designs a template on the sample job: document id, data field and trigger-attached signature box
         // (Mandatory) on their triggers, an untyped box, image field, output name "OUT" _ file-name ID value _ numeric order number,
         // file-name identification "INV" with the ID value and the variant letter as data fields; saves it.
         static MainDesignerForm Design(string vpwPath)
         {
             MainDesignerForm form = new MainDesignerForm(new[] { MakeJob(Support.NewDir(), "INV_ID_777_A.tif", "ACME", "4711", 0) });
-            OutFileNamePtrn outName = Private<OutFileNamePtrn>(form, "outFileNamePtrn");
+            OutFileNamePtrn outName = form.outFileNamePtrn;
             string err = null;
             outName.OutFileNameSetDelim("_", ref err);
             outName.InFileNameSetDelim("_", ref err);
             outName.AddKeyValuePair(4, "ID", 7, "777", ref err);
             outName.OutputNamePrefix = "OUT";
-            InFileNameIdent ident = Private<InFileNameIdent>(form, "inFileNameIdent");
+            InFileNameIdent ident = form.inFileNameIdent;
             ident.InFileNameSetDelim("_", ref err);
             ident.AddOffstWordPair(0, "INV", ref err);
             ident.AddFieldKeyValuePair(4, "ID", 7, "777", "DocNumber", ref err);
@@ -83,23 +77,14 @@ namespace SWD.Tests
             Assert.True(form.AddMarkOfType(MetaDataType.ImgField, Rectangle.FromLTRB(500, 900, 700, 1000)));
             Assert.True(form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(250, 770, 550, 830)));
             Assert.True(form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(300, 1020, 600, 1080)));
-            Timer answer = new Timer();
-            answer.Interval = 50;
-            answer.Tick += delegate
+            Support.WhenDialogOpens<DataFieldNameForm>(dlg =>
             {
-                foreach (Form open in Application.OpenForms)
-                    if (open is DataFieldNameForm && open.Visible)
-                    {
-                        answer.Stop();
-                        open.Controls[1].Controls[1].Text = "Customer";    // the name box in its group
-                        ((Button)open.Controls[0]).PerformClick();
-                        return;
-                    }
-            };
-            answer.Start();
+                Support.Private<TextBox>(dlg, "FieldNametextBox").Text = "Customer";
+                Support.Private<Button>(dlg, "OKButton").PerformClick();
+            });
             Assert.True(form.AddMarkOfType(MetaDataType.DataField, Rectangle.FromLTRB(240, 190, 400, 215)));
 
-            PageObject page = Private<List<PageObject>>(form, "pageObjects")[0];
+            PageObject page = form.pageObjects[0];
             page.findClosestToCoards(300, 200);
             Assert.True(page.AttachCurrMarkToTrig(90, 190, 200, 215, false));
             page.findClosestToCoards(300, 300);

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Threading.Tasks;
 
 namespace SWD.Tests
@@ -74,6 +76,37 @@ namespace SWD.Tests
                     xvfb.WaitForExit();
                 }
             }
+        }
+
+        public static T Private<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static void Invoke(object owner, string method)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+
+        // Answers the modal dialog of type T that the next call opens.
+        public static void WhenDialogOpens<T>(Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is T && open.Visible)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        answer((T)open);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
         }
     }
 }
