@@ -119,10 +119,10 @@ namespace SWD_GUI
                 }
                 else
                 {
-                    // Drops the last segment of the inbox path to reach its parent, then appends
-                    // "Templates" below it.
+                    // Drops the last segment of the inbox path to reach its parent (from the inbox's
+                    // root, so an absolute inbox gives an absolute folder), then appends "Templates".
                     String[] EffectiveDirList = VpsInbxFldr.Split(new char[]{'\\','/'});
-                    VpsTempltsFldr = String.Empty;
+                    VpsTempltsFldr = Path.GetPathRoot(VpsInbxFldr);
                     for (int i = 0; i < EffectiveDirList.Length-1 ; i++)
                     {
                         VpsTempltsFldr = Path.Combine(VpsTempltsFldr, EffectiveDirList[i]);
@@ -154,7 +154,7 @@ namespace SWD_GUI
                     // Same parent-of-inbox derivation as the templates folder, this time for
                     // "Scripts".
                     String[] EffectiveDirList = VpsInbxFldr.Split(new char[] { '\\', '/' });
-                    VpsScrptsFldr = String.Empty;
+                    VpsScrptsFldr = Path.GetPathRoot(VpsInbxFldr);
 
                     for (int i = 0; i < EffectiveDirList.Length - 1; i++)
                     {
@@ -182,7 +182,7 @@ namespace SWD_GUI
                 {
                     // Same parent-of-inbox derivation, this time for the working folder.
                     String[] EffectiveDirList = VpsInbxFldr.Split(new char[] { '\\', '/' });
-                    SwdWorkingFolder = String.Empty;
+                    SwdWorkingFolder = Path.GetPathRoot(VpsInbxFldr);
 
                     for (int i = 0; i < EffectiveDirList.Length - 1; i++)
                     {
@@ -209,7 +209,7 @@ namespace SWD_GUI
                 {
                     // Same parent-of-inbox derivation, this time for the outbox.
                     String[] EffectiveDirList = VpsInbxFldr.Split(new char[] { '\\', '/' });
-                    VpsOutbxFldr = String.Empty;
+                    VpsOutbxFldr = Path.GetPathRoot(VpsInbxFldr);
 
                     for (int i = 0; i < EffectiveDirList.Length - 1; i++)
                     {

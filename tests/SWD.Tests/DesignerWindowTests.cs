@@ -65,6 +65,9 @@ namespace SWD.Tests
             using (MainDesignerForm form = OpenWindow())
             {
                 Assert.Equal("100, 119, charset: ansi: \"INVOICE\"", File.ReadAllLines(Path.Combine(Path.GetDirectoryName(form.txtFileHandle.IniFilePath), "page1.txt"))[0]);
+                string jobDir = Path.GetDirectoryName(form.txtFileHandle.IniFilePath);
+                Assert.Equal(Path.Combine(jobDir, "Templates"), WinDLL.VpsTempltsFldr);
+                Assert.Equal(Path.Combine(jobDir, "Templates"), new IniFile(Environment.GetEnvironmentVariable("VPSUSB_CONFIG")).IniReadValue("General", "TemplFolder"));
                 Assert.Equal(new[] { 1, 2 }, form.pageObjects.ConvertAll(p => p.PageNum).ToArray());
                 Assert.Equal(new Size(850, 1100), form.pageImage.Size);
                 form.ShowPage(2);
