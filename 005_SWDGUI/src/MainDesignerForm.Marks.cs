@@ -206,11 +206,7 @@ namespace SWD_GUI
             bool added;
             if (type == MetaDataType.SigLine)
             {
-                int xMin = 0, y = 0, xMax = 0;
-                areaMark.GetAbsLineCoards(ref xMin, ref y, ref xMax);
-                HLineMark line = new HLineMark(xMin, y, xMax);
-                line.SetOverLapRectCoards(r.Left, r.Top, r.Right, r.Bottom);
-                line.setLimXY(tiffHandle.getTiffWidth(), tiffHandle.getTiffHeight());
+                HLineMark line = SigLineOnRect(r);
                 added = page.AddSigLine(ref line, ref areaMark);
             }
             else
@@ -242,6 +238,19 @@ namespace SWD_GUI
             }
             pageView.Invalidate();
             return added;
+        }
+
+        // A signature box drawn on r: its line runs across the middle of r, inset as AreaMark insets
+        // it, and r stays its overlap rectangle.
+        private HLineMark SigLineOnRect(Rectangle r)
+        {
+            AreaMark areaMark = new AreaMark(r.Left, r.Top, r.Right, r.Bottom, MetaDataType.SigLine);
+            int xMin = 0, y = 0, xMax = 0;
+            areaMark.GetAbsLineCoards(ref xMin, ref y, ref xMax);
+            HLineMark line = new HLineMark(xMin, y, xMax);
+            line.SetOverLapRectCoards(r.Left, r.Top, r.Right, r.Bottom);
+            line.setLimXY(tiffHandle.getTiffWidth(), tiffHandle.getTiffHeight());
+            return line;
         }
 
         internal void DeleteSelection()

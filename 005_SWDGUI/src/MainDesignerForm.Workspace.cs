@@ -297,17 +297,17 @@ namespace SWD_GUI
             {
                 Rectangle r = NodeRect(lineNode, "");
                 AreaMark areaMark = new AreaMark(r.Left, r.Top, r.Right, r.Bottom, MetaDataType.SigLine);
-                int xMin = 0, y = 0, xMax = 0;
-                areaMark.GetAbsLineCoards(ref xMin, ref y, ref xMax);
-                HLineMark line = new HLineMark(xMin, y, xMax);
-                line.SetOverLapRectCoards(r.Left, r.Top, r.Right, r.Bottom);
-                line.setLimXY(tiffHandle.getTiffWidth(), tiffHandle.getTiffHeight());
+                HLineMark line = SigLineOnRect(r);
                 line.SigBoxType = (SigBoxType)Enum.Parse(typeof(SigBoxType), lineNode.SelectSingleNode("./SigType").InnerText);
                 if (!page.AddSigLine(ref line, ref areaMark))
                     LogData.addToLog(LogLevel.WARN, String.Format("Signature box on page {0} at ({1},{2},{3},{4}) refused: it overlaps another one",
                         page.PageNum, r.Left, r.Top, r.Right, r.Bottom));
                 else if (lineNode.SelectSingleNode("./TrigWord") != null)
-                    links.Add(new KeyValuePair<AreaMark, XmlNode>(new AreaMark(xMin, y, xMax, y, MetaDataType.SigLine), lineNode));
+                {
+                    // The container knows a signature box by its line.
+                    Point left = line.getLineCoardsLeft(100), right = line.getLineCoardsRight(100);
+                    links.Add(new KeyValuePair<AreaMark, XmlNode>(new AreaMark(left.X, left.Y, right.X, right.Y, MetaDataType.SigLine), lineNode));
+                }
             }
 
             foreach (KeyValuePair<AreaMark, XmlNode> link in links)
