@@ -134,7 +134,7 @@ namespace SWD_GUI
                 return false;
             if (!page.IsLegalMove(moved))
             {
-                SetStatus("Illegal move: the mark would overlap another mark.");
+                SetStatus("Illegal move: the mark would overlap another mark or cross a signature line.");
                 LogData.addToLog(LogLevel.WARN, "Illegal mark move refused");
                 return false;
             }
@@ -161,7 +161,7 @@ namespace SWD_GUI
                 return false;
             if (!page.IsLegalMove(moved))
             {
-                SetStatus("Illegal move: the signature box would overlap another one.");
+                SetStatus("Illegal move: the signature line would cross another line or a mark.");
                 LogData.addToLog(LogLevel.WARN, "Illegal signature box move refused");
                 return false;
             }

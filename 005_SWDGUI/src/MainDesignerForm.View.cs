@@ -51,18 +51,18 @@ namespace SWD_GUI
         {
             menuStrip = new MenuStrip();
             ToolStripMenuItem fileMenu = new ToolStripMenuItem("&File");
-            fileMenu.DropDownItems.Add(new ToolStripMenuItem("&Open job...", null, OpenJobMenu_Click, Keys.Control | Keys.O));
+            fileMenu.DropDownItems.Add(new ToolStripMenuItem("&Open job...", null, OpenJobMenu_Click) { ShortcutKeys = Keys.Control | Keys.O });
             fileMenu.DropDownItems.Add("Open &workspace...", null, OpenWorkspaceMenu_Click);
-            fileMenu.DropDownItems.Add(new ToolStripMenuItem("&Save workspace...", null, SaveWorkspaceMenu_Click, Keys.Control | Keys.S));
+            fileMenu.DropDownItems.Add(new ToolStripMenuItem("&Save workspace...", null, SaveWorkspaceMenu_Click) { ShortcutKeys = Keys.Control | Keys.S });
             fileMenu.DropDownItems.Add("&Change working folder...", null, ChangeWorkingFolderMenu_Click);
             fileMenu.DropDownItems.Add("&Export templates...", null, ExportTemplatesMenu_Click);
             fileMenu.DropDownItems.Add(new ToolStripSeparator());
             fileMenu.DropDownItems.Add("E&xit", null, delegate { Close(); });
             ToolStripMenuItem viewMenu = new ToolStripMenuItem("&View");
-            viewMenu.DropDownItems.Add(new ToolStripMenuItem("&Next page", null, delegate { ShowPage(curPage + 1); }, Keys.Control | Keys.PageDown));
-            viewMenu.DropDownItems.Add(new ToolStripMenuItem("&Previous page", null, delegate { ShowPage(curPage - 1); }, Keys.Control | Keys.PageUp));
-            viewMenu.DropDownItems.Add(new ToolStripMenuItem("Zoom &in", null, delegate { SetZoom(zoom + 25); }, Keys.Control | Keys.Add));
-            viewMenu.DropDownItems.Add(new ToolStripMenuItem("Zoom &out", null, delegate { SetZoom(zoom - 25); }, Keys.Control | Keys.Subtract));
+            viewMenu.DropDownItems.Add(new ToolStripMenuItem("&Next page", null, delegate { ShowPage(curPage + 1); }) { ShortcutKeys = Keys.Control | Keys.PageDown });
+            viewMenu.DropDownItems.Add(new ToolStripMenuItem("&Previous page", null, delegate { ShowPage(curPage - 1); }) { ShortcutKeys = Keys.Control | Keys.PageUp });
+            viewMenu.DropDownItems.Add(new ToolStripMenuItem("Zoom &in", null, delegate { SetZoom(zoom + 25); }) { ShortcutKeys = Keys.Control | Keys.Add });
+            viewMenu.DropDownItems.Add(new ToolStripMenuItem("Zoom &out", null, delegate { SetZoom(zoom - 25); }) { ShortcutKeys = Keys.Control | Keys.Subtract });
             viewMenu.DropDownItems.Add(new ToolStripSeparator());
             viewMenu.DropDownItems.Add("&Log...", null, LogMenu_Click);
             ToolStripMenuItem markMenu = new ToolStripMenuItem("&Mark");

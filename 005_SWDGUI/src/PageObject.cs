@@ -503,15 +503,16 @@ namespace SWD_GUI
             currWorkingObject = CurrObject.UnKnown;
         }
         /// <summary>
-        /// A move is legal when the new rectangle touches no other mark. The two ranges skip the
-        /// selected mark at rectMarkIndex. With nothing selected, every move is allowed.
+        /// A move is legal when the new rectangle touches no other mark and no signature line crosses
+        /// it. The two ranges skip the selected mark at rectMarkIndex. With nothing selected, every
+        /// move is allowed.
         /// </summary>
         public bool IsLegalMove(AreaMark inMark)
         {
             if (rectMarkIndex == -1)
                 return (true);
             // MarkPred must hold the candidate before the searches, because isRectToRectDisJoint
-            // reads it.
+            // and isRectToLineDisJoint read it.
             MarkPred.UpDateMarkData(inMark);
             if (rectMarks.FindIndex(0, rectMarkIndex, isRectToRectDisJoint) != -1)
                 return (false);
@@ -519,17 +520,22 @@ namespace SWD_GUI
             // it checks indices 2..4.
             if (rectMarks.FindIndex(rectMarkIndex + 1, rectMarks.Count - rectMarkIndex - 1, isRectToRectDisJoint) != -1)
                 return (false);
+            if (sigLines.FindIndex(isRectToLineDisJoint) != -1)
+                return (false);
             return (true);
         }
         public bool IsLegalMove(HLineMark SigLine)
         {
             if (sigLineIndex == -1)
                 return (true);
-            // LinePred must hold the candidate first, because isLineToLineDisJoint reads it.
+            // LinePred must hold the candidate first, because isLineToLineDisJoint and
+            // isLineToRectDisJoint read it.
             LinePred.UpDateLineData(SigLine);
             if (sigLines.FindIndex(0, sigLineIndex, isLineToLineDisJoint) != -1)
                 return (false);
             if (sigLines.FindIndex(sigLineIndex + 1, sigLines.Count - sigLineIndex - 1, isLineToLineDisJoint) != -1)
+                return (false);
+            if (rectMarks.FindIndex(isLineToRectDisJoint) != -1)
                 return (false);
 
             return (true);

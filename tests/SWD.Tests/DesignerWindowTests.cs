@@ -59,6 +59,13 @@ namespace SWD.Tests
             return lines;
         }
 
+        // A key pressed in the window (WM_KEYDOWN), handed to the form as WinForms hands a shortcut key.
+        static void Press(Form form, Keys keys)
+        {
+            typeof(Form).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(form, new object[] { Message.Create(form.Handle, 0x100, IntPtr.Zero, IntPtr.Zero), keys });
+        }
+
         [Fact]
         public void WindowOpensJobPagesAndZooms()
         {
@@ -70,13 +77,15 @@ namespace SWD.Tests
                 Assert.Equal(Path.Combine(jobDir, "Templates"), new IniFile(Environment.GetEnvironmentVariable("VPSUSB_CONFIG")).IniReadValue("General", "TemplFolder"));
                 Assert.Equal(new[] { 1, 2 }, form.pageObjects.ConvertAll(p => p.PageNum).ToArray());
                 Assert.Equal(new Size(850, 1100), form.pageImage.Size);
-                form.ShowPage(2);
+                Press(form, Keys.Control | Keys.PageDown);
                 Assert.Equal(2, form.curPage);
                 Assert.Equal(new Size(800, 1000), form.pageImage.Size);
-                form.SetZoom(50);
-                Assert.Equal(new Size(400, 500), form.pageImage.Size);
-                form.ShowPage(3);
+                Press(form, Keys.Control | Keys.Subtract);
+                Assert.Equal(new Size(600, 750), form.pageImage.Size);
+                Press(form, Keys.Control | Keys.PageDown);
                 Assert.Equal(2, form.curPage);
+                Press(form, Keys.Control | Keys.PageUp);
+                Assert.Equal(1, form.curPage);
                 form.LogMenu_Click(null, EventArgs.Empty);
                 List<string> log = new List<string>();
                 LogData.ExportAllLogToList(ref log);
@@ -158,6 +167,20 @@ namespace SWD.Tests
                 line.setMovePoint(200, 950);
                 Assert.True(form.CommitLineMove(page, line));
                 Assert.Equal(new Point(120, 950), Assert.Single(Lines(page)).getLineCoardsLeft(100));
+
+                // A mark moved across the signature line, and the line moved across a mark, snap back.
+                line.setStartMovePoint(200, 950);
+                line.setMovePoint(200, 230);
+                Assert.False(form.CommitLineMove(page, line));
+                Assert.Equal(new Point(120, 950), Assert.Single(Lines(page)).getLineCoardsLeft(100));
+                Assert.StartsWith("Illegal move", Support.Private<ToolStripStatusLabel>(form, "statusLabel").Text);
+                Assert.True(page.findClosestToCoards(300, 230));
+                page.GetCurrMark(moving);
+                moving.setStartMovePoint(300, 230);
+                moving.setMovePoint(300, 950);
+                Assert.False(form.CommitMarkMove(page, moving));
+                Assert.Contains(Marks(page), m => m.GetRect(100) == Rectangle.FromLTRB(240, 200, 402, 262));
+                Assert.StartsWith("Illegal move", Support.Private<ToolStripStatusLabel>(form, "statusLabel").Text);
             }
         }
 
