@@ -984,8 +984,8 @@ namespace RunTimeDataManage
                                 if (TestSplit[i] == targetKey)
                                 {
                                     // The value after the key must start with KeyWord over
-                                    // WordLen1 characters. A key as the last token fails.
-                                    if (i != TestSplit.Length - 1 && TestSplit[i + 1].Substring(0,WordLen1) == strCmp1)
+                                    // WordLen1 characters. A key as the last token, or a shorter value, fails.
+                                    if (i != TestSplit.Length - 1 && TestSplit[i + 1].Length >= WordLen1 && TestSplit[i + 1].Substring(0,WordLen1) == strCmp1)
                                     {
                                         break;//the value for the target key matches
                                     }

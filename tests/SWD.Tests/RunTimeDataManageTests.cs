@@ -62,11 +62,13 @@ namespace SWD.Tests
         [Fact]
         public void TemplateFromTheIndexWithUntypedLinesOnlyTakesThePlainWizardCall()
         {
-            // No [RunTime] TemplatePath: the index is searched. Untyped lines alone take vpsGetSignWizToFile;
+            // No [RunTime] TemplatePath: the index is searched; the first entry fails, its ID value "777" being
+            // shorter than ValueWordLen. Untyped lines alone take vpsGetSignWizToFile;
             // no name is built, so the TIFF keeps its name and no data-field XML is written.
             RunTimeJob job = new RunTimeJob();
             job.Template("InvTmpltData.xml", NoName + UntypedLine);
-            job.Index(RunTimeJob.Entry("InvTmpltData.xml", "<Id IdType=\"FileName\"><Delim>None</Delim><WordData Type=\"WordOfstPair\"><BeginOfst>0</BeginOfst><WordLen>3</WordLen><KeyWord>INV</KeyWord></WordData></Id>"));
+            job.Index(RunTimeJob.Entry("OrdTmpltData.xml", "<Id IdType=\"FileName\"><Delim>_</Delim><WordData Type=\"KeyValPair\"><Key>ID</Key><ValueWordLen>5</ValueWordLen><KeyWord>77777</KeyWord></WordData></Id>"),
+                RunTimeJob.Entry("InvTmpltData.xml", "<Id IdType=\"FileName\"><Delim>None</Delim><WordData Type=\"WordOfstPair\"><BeginOfst>0</BeginOfst><WordLen>3</WordLen><KeyWord>INV</KeyWord></WordData></Id>"));
             string err;
             Assert.Equal(0, job.ApplyTemplate(false, out err));
             Assert.Equal(new[] { "# vpsGetSignWizToFile " + job.Tiff + " " + job.Tiff, "1 Sign 700 0 750 300" }, WizardReport(job));
