@@ -304,9 +304,8 @@ namespace RunTimeDataManage
                 {
 
                     XmlNode sigTypeNode = trigger.SelectSingleNode("./SigType");
-                    // SigType is required here; unlike page lines, there is no untyped setSign
-                    // fallback. An unknown value places nothing.
-                    string sigType = sigTypeNode.InnerText;
+                    // A line with no SigType is untyped and goes to setSign, as page lines do.
+                    string sigType = sigTypeNode == null ? null : sigTypeNode.InnerText;
 
 
                     // LineOfst is read but used nowhere below in this method.
@@ -340,6 +339,11 @@ namespace RunTimeDataManage
 
                         switch (sigType)
                         {
+                            case null:
+                                WinDLL.setSign(PgNumList[i],
+                                    OverLapPholdYmin, WinDLL.PaperWidth - OverLapPholdXmax,
+                                    OverLapPholdYmax, WinDLL.PaperWidth - OverLapPholdXmin);
+                                break;
                             case "Mandatory":
                                 WinDLL.setSignMan(PgNumList[i],
                                     OverLapPholdYmin, WinDLL.PaperWidth - OverLapPholdXmax,

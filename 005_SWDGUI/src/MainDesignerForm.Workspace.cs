@@ -348,10 +348,18 @@ namespace SWD_GUI
             xmlWriter.WriteStartElement("SWDDataFormat");
             xmlWriter.WriteAttributeString("Orientation", tiffHandle.getTiffWidth() > tiffHandle.getTiffHeight() ? "Landscape" : "Portrait");
 
-            xmlWriter.WriteStartElement("GlopalTrigsData");
+            // GlopalTrigsData tells RunTimeDataManage there are document-wide lines, so it is written
+            // only when it holds a GlplTrig.
+            StringWriter glplText = new StringWriter();
+            XmlTextWriter glplWriter = new XmlTextWriter(glplText);
+            glplWriter.WriteStartElement("GlopalTrigsData");
             foreach (PageObject page in pageObjects)
-                page.ExportPageGlplTrigToXML(ref xmlWriter, txtFileHandle);
-            xmlWriter.WriteEndElement();
+                page.ExportPageGlplTrigToXML(ref glplWriter, txtFileHandle);
+            glplWriter.WriteEndElement();
+            XmlDocument glplDoc = new XmlDocument();
+            glplDoc.LoadXml(glplText.ToString());
+            if (glplDoc.DocumentElement.HasChildNodes)
+                glplDoc.DocumentElement.WriteTo(xmlWriter);
 
             ExportOutPutName(xmlWriter);
             ExportInPutNameDataField(xmlWriter);

@@ -688,6 +688,9 @@ namespace SWD_GUI
 
 
 
+                // A line on a document-wide trigger is written as GlplTrig alone.
+                if (MetaDatCont.IsCurrIdAttachedToTrigGlpl())
+                    continue;
                 if (MetaDatCont.IsCurrIdAttachedToTrig())
                 {
                     int xStrT = 0;
@@ -771,7 +774,7 @@ namespace SWD_GUI
                     xmlWriter.WriteAttributeString("Type", MetaDataType.SigLine.ToString());
 
                     xmlWriter.WriteElementString("TrigWord", MetaDatCont.GetCurrIdAttachedTrigText());
-                    xmlWriter.WriteElementString("SigType", LineElm.SigBoxType.ToString());
+                    if (LineElm.SigBoxType != SigBoxType.Unknown) xmlWriter.WriteElementString("SigType", LineElm.SigBoxType.ToString());
                     xmlWriter.WriteElementString("XminOfst", (xMin - xMinPage).ToString());
                     xmlWriter.WriteElementString("YminOfst", (yMin - yMinPage).ToString());
                     xmlWriter.WriteElementString("XmaxOfst", (xMax - xMinPage).ToString());

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using SWD_GUI;
@@ -28,14 +29,15 @@ namespace SWD.Tests
             return cfg;
         }
 
-        // A two-page job named name in dir; page 1's words below "Customer:" and "Signature:" move down by shift.
+        // A two-page job named name in dir; page 1's words below "Customer:" and "Signature:" move down by shift;
+        // page 2 holds "Signature:" at (100, 500).
         static string MakeJob(string dir, string name, string customer, string order, int shift)
         {
             Directory.CreateDirectory(dir);
             File.WriteAllLines(Path.Combine(dir, "page1.txt"), new[] { "100, 100, charset: ansi: \"INVOICE\"",
                 "100, " + (200 + shift) + ", charset: ansi: \"Customer:\"", "250, " + (200 + shift) + ", charset: ansi: \"" + customer + "\"",
                 "100, 300, charset: ansi: \"Order\"", "250, 300, charset: ansi: \"" + order + "\"", "100, " + (800 + shift) + ", charset: ansi: \"Signature:\"" });
-            File.WriteAllLines(Path.Combine(dir, "page2.txt"), new[] { "100, 100, charset: ansi: \"Terms\"" });
+            File.WriteAllLines(Path.Combine(dir, "page2.txt"), new[] { "100, 100, charset: ansi: \"Terms\"", "100, 500, charset: ansi: \"Signature:\"" });
             foreach (string tif in new[] { "page1.tif", "page2.tif" })
                 Convert("-size 850x1100 xc:white \"" + Path.Combine(dir, tif) + "\"");
             Convert("\"" + Path.Combine(dir, "page1.tif") + "\" \"" + Path.Combine(dir, "page2.tif") + "\" \"" + Path.Combine(dir, name) + "\"");
@@ -151,6 +153,44 @@ namespace SWD.Tests
             Assert.Equal("Globex", data.SelectSingleNode("//DataField[Name='Customer']/Value").InnerText);
             Assert.Equal("888", data.SelectSingleNode("//DataField[Name='DocNumber']/Value").InnerText);
             Assert.Equal("B", data.SelectSingleNode("//DataField[Name='Variant']/Value").InnerText);
+        }
+
+        // Designs a template on the sample job's page 1, exports it, and applies it with RunTimeDataManage to a
+        // new job (page 1's words 40 lower); returns the wizard stand-in's report.
+        static string[] ExportAndApply(Action<MainDesignerForm, PageObject> design)
+        {
+            string cfg = Configure();
+            string vpw = Path.Combine(WinDLL.SwdWorkingFolder, "boxes.vpw");
+            using (MainDesignerForm form = new MainDesignerForm(new[] { MakeJob(Support.NewDir(), "INV_ID_777_A.tif", "ACME", "4711", 0) }))
+            {
+                design(form, form.pageObjects[0]);
+                form.SaveWorkspace(vpw);
+                form.ExportTemplate(vpw, true);
+            }
+            string tif = Path.Combine(WinDLL.VpsInbxFldr, "job2", "INV_ID_888_B.tif");
+            string ini = MakeJob(Path.GetDirectoryName(tif), "INV_ID_888_B.tif", "Globex", "0815", 40);
+            string err;
+            Assert.Equal(0, Support.Run("RunTimeDataManage.exe", "\"" + ini + "\" \"" + tif + "\"", cfg, null, out err));
+            return File.ReadAllLines(tif + ".sigwiz.txt");
+        }
+
+        [Fact]
+        public void DocumentWideBoxIsPlacedOnceAtEachTriggerAndPageLinesAloneTakeThePlainCall()
+        {
+            // An untyped box on the document-wide trigger "Signature:", at (100, 840) on page 1 and (100, 500) on page 2.
+            string[] report = ExportAndApply((form, page) =>
+            {
+                Assert.True(form.AddMarkOfType(MetaDataType.Trigger, Rectangle.FromLTRB(90, 790, 220, 815)));
+                Assert.True(form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(250, 770, 550, 830)));
+                page.findClosestToCoards(400, 800);
+                Assert.True(page.AttachCurrLineToTrig(90, 790, 220, 815, true));
+            });
+            Assert.Equal("vpsGetSignWizToFileV", report[0].Split(' ')[1]);
+            Assert.Equal(new[] { "1 Sign 810 250 870 550", "2 Sign 470 250 530 550" }, report.Skip(1));
+
+            report = ExportAndApply((form, page) => Assert.True(form.AddMarkOfType(MetaDataType.SigLine, Rectangle.FromLTRB(300, 1020, 600, 1080))));
+            Assert.Equal("vpsGetSignWizToFile", report[0].Split(' ')[1]);
+            Assert.Equal(new[] { "1 Sign 1020 200 1080 500" }, report.Skip(1));
         }
 
         [Fact]
