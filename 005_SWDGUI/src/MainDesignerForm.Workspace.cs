@@ -75,6 +75,9 @@ namespace SWD_GUI
             tmpltTable.Columns.Add("Enabled", typeof(object));
             dlg.GetTemplatesDataTable(ref tmpltTable);
             dlg.Dispose();
+            // Under Mono the closed dialog's grid keeps the keyboard; the window takes it back, so that
+            // its shortcut keys work again.
+            Focus();
             // Both lists follow the grid's rows, so the same index gives a workspace and its tick.
             for (int i = 0; i < tmpltList.Count; i++)
                 ExportTemplate(tmpltList[i], tmpltTable.Rows[i]["Enabled"].Equals(true));
