@@ -101,12 +101,12 @@ namespace SWD_GUI
         }
 
         /// <summary>
-        /// Closing is cancelled until OK has been pressed, so the dialog cannot be dismissed
-        /// without a field name, not even from the title-bar close box.
+        /// Closing by the user is cancelled until OK has been pressed, so the dialog cannot be
+        /// dismissed without a field name, not even from the title-bar close box.
         /// </summary>
         private void DataFieldNameForm_FormClosing(System.Object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-            if (OKButtonPressed)
+            if (OKButtonPressed || e.CloseReason != CloseReason.UserClosing)
             {
                 return;
             }

@@ -125,8 +125,8 @@ namespace SWD_GUI
                 errMsg = "Delimiter legal value is one charachter or \"None\" word";
                 return false;
             }
-            // check if there is already word defined contain the delimiter
-            if (NewDelim != null)
+            // check if there is already word defined contain the delimiter ("None" is no character)
+            if (NewDelim != "None")
             {
                 string msgSub;
                 foreach (KeyValuePair<int, string> elem in WordOffsetPairDic)
@@ -226,9 +226,15 @@ namespace SWD_GUI
         {
             // check overllap
             int ActOffstEnd = InOffst + InWord.Length - 1;
-            if (CheckOverllapedOffst(ref FieldWordOffsetPairDic, InOffst, ActOffstEnd))
+            if (CheckOverllapedOffst(ref FieldWordOffsetPairDic, InOffst, ActOffstEnd) || CheckOverllapedOffst(ref FieldKeyOffsetPairDic, InOffst, ActOffstEnd) || CheckOverllapedOffst(ref FieldValueOffsetPairDic, InOffst, ActOffstEnd))
             {
                 errMsg = "Field word is overlapped with prevoius defined rule";
+                return false;
+            }
+            // A field word may not contain the delimiter either.
+            if (inputNameDelim != "None" && InWord.Contains(inputNameDelim))
+            {
+                errMsg = string.Format("\"{0}\" contains delimiter charachter \"{1}\"", InWord, inputNameDelim);
                 return false;
             }
 
@@ -424,14 +430,14 @@ namespace SWD_GUI
 
             // check overllap by def
             // Check for word data field added
-            if (CheckOverllapedOffst(ref FieldKeyOffsetPairDic, InKeyOffst, KeyActOffstEnd) || CheckOverllapedOffst(ref FieldValueOffsetPairDic, InKeyOffst, KeyActOffstEnd))
+            if (CheckOverllapedOffst(ref FieldKeyOffsetPairDic, InKeyOffst, KeyActOffstEnd) || CheckOverllapedOffst(ref FieldValueOffsetPairDic, InKeyOffst, KeyActOffstEnd) || CheckOverllapedOffst(ref FieldWordOffsetPairDic, InKeyOffst, KeyActOffstEnd))
             {
                 errMsg = "Key is overlapped with previous defined key/value";
                 return false;
             }
             int ValueActOffstEnd = InValueOffst + InVal.Length - 1;
             // Cehck for word data field
-            if (CheckOverllapedOffst(ref FieldKeyOffsetPairDic, InValueOffst, ValueActOffstEnd) || CheckOverllapedOffst(ref FieldValueOffsetPairDic, InValueOffst, ValueActOffstEnd))
+            if (CheckOverllapedOffst(ref FieldKeyOffsetPairDic, InValueOffst, ValueActOffstEnd) || CheckOverllapedOffst(ref FieldValueOffsetPairDic, InValueOffst, ValueActOffstEnd) || CheckOverllapedOffst(ref FieldWordOffsetPairDic, InValueOffst, ValueActOffstEnd))
             {
                 errMsg = "Value is overlapped with previous defined key/value";
                 return false;

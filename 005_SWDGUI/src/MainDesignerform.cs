@@ -91,6 +91,7 @@ namespace SWD_GUI
             // All pages are opened as one multi-bitmap, and fiStream receives the memory handle
             // the pages are read from.
             fmb = FreeImage.LoadMultiBitmapFromStream(stream, fif, 0, out fiStream);
+            stream.Close();
             if (fmb.IsNull)
             {
                 MessageBox.Show(String.Format("Unable to store image file {0} to memory. Unable to continue.", ImageFileName));
@@ -119,6 +120,7 @@ namespace SWD_GUI
             Width = bpm.Width;
             Height = bpm.Height;
             bpm.Rescale(new Size(b.Width * ImageSizePercent / 100, b.Height * ImageSizePercent / 100), FREE_IMAGE_FILTER.FILTER_BICUBIC);
+            b.Dispose();
             CurPageNum = pageNum;
             curBmpImg = new FreeImageBitmap(bpm);
             return bpm;
@@ -135,7 +137,9 @@ namespace SWD_GUI
         {
             FreeImage.UnlockPage(fmb, bitmapSrc, false);
             bitmapSrc = FreeImage.LockPage(fmb, pageNum - 1);
-            FreeImageBitmap fibmp = new FreeImageBitmap(FreeImage.GetBitmap(bitmapSrc));
+            Bitmap b = FreeImage.GetBitmap(bitmapSrc);
+            FreeImageBitmap fibmp = new FreeImageBitmap(b);
+            b.Dispose();
             CurPageNum = pageNum;
             Width = fibmp.Width;
             Height = fibmp.Height;

@@ -118,7 +118,7 @@ namespace SWD_GUI
 
             foreach (KeyValuePair<int, string > pWord in WordOffsetPairDic)
             {
-                if(pWord.Value.Contains(NewDelim))
+                if(NewDelim != "None" && pWord.Value.Contains(NewDelim))
                 {
                     errMsg = string.Format("At least one previous defined word offset (like - \"{0}\") contains the delimiter charachter \"{1}\"", pWord.Value, NewDelim);
                     return false;

@@ -56,11 +56,12 @@ namespace SWD_GUI
         // Search the text files for words matches.
         public String searchTextFile(int PageNum, int xMin, int yMin, int xMax, int yMax, ref int Count)
         {
+            StreamReader sr = null;
             try
             {
                 // PageNum is 1-based. A page outside 1..TxtFilesCount throws and ends up in the
                 // catch below.
-                StreamReader sr = new StreamReader(txtFilePath[PageNum - 1]);
+                sr = new StreamReader(txtFilePath[PageNum - 1]);
                 String line, outputStr;
                 StringBuilder sb = new StringBuilder("");
                 int x;
@@ -118,6 +119,10 @@ namespace SWD_GUI
             {
                 Console.WriteLine("The file could not be read:");
                 Console.WriteLine(e.Message);
+            }
+            finally
+            {
+                if (sr != null) sr.Close();
             }
             return (String.Empty);
         }
@@ -214,10 +219,11 @@ namespace SWD_GUI
         /// reading fails.
         /// </summary>
         public Boolean searchTextCoards(int PageNum, int xMin, int yMin, int xMax, int yMax, ref int xOut, ref int yOut){
+            StreamReader sr = null;
             try
             {
                 String line;
-                StreamReader sr = new StreamReader(txtFilePath[PageNum - 1]);
+                sr = new StreamReader(txtFilePath[PageNum - 1]);
 
                 xOut = -1;
                 yOut = -1;
@@ -249,6 +255,10 @@ namespace SWD_GUI
             {
                 Console.WriteLine("The file could not be read:");
                 Console.WriteLine(e.Message);
+            }
+            finally
+            {
+                if (sr != null) sr.Close();
             }
             return (false);
 
@@ -342,6 +352,7 @@ namespace SWD_GUI
                         Program.DebugPrintTrace(String.Format("Error , Failed to find {0}.", convTHproc.StartInfo.FileName));
                         file.IniWriteValue("EMF", "Count", "-2");
                     }
+                    convTHproc.Dispose();
                 }
             }
 
