@@ -229,7 +229,7 @@ namespace SWD_GUI
             }
             else if ((yMaxAbs + deltaY) <= yMinAbs)
             {
-                deltaY = (yMaxAbs - yMinAbs) - 1;
+                deltaY = (yMinAbs - yMaxAbs) + 1;
             }
 
             // Perform Drag
@@ -254,7 +254,7 @@ namespace SWD_GUI
             // check if drag past limit
             else if ((xMaxAbs + deltaX) <= xMinAbs)
             {
-                deltaX = (xMaxAbs - xMinAbs) - 1;
+                deltaX = (xMinAbs - xMaxAbs) + 1;
             }
             // perform draging
             xMaxAbs += deltaX;

@@ -40,6 +40,7 @@ namespace SWD_GUI
                 if (taskOrderStrwt > GreatestChrCnt)
                     GreatestChrCnt = taskOrderStrwt;
             }
+            graphics.Dispose();
             parameterStrwt = GreatestChrCnt + defaultStrwt;
             return (parameterStrwt);
         }
@@ -67,6 +68,7 @@ namespace SWD_GUI
             WrkFldrlabel.Text = "Working folder :\n" + FilePath;
             System.Drawing.Graphics graphics = dataGridView1.CreateGraphics();
             int filePathWdth = System.Convert.ToInt32(Math.Ceiling(graphics.MeasureString(FilePath, dataGridView1.Font).Width));
+            graphics.Dispose();
 
             // The form is widened so the working folder path fits in the label, and the remove
             // button is shifted right with it.
@@ -146,7 +148,7 @@ namespace SWD_GUI
                 if (rowIndex > 0)
                 {
                     dataGridView1.Rows.Remove(SelectedRows[i]);
-                    dataGridView1.Rows[rowIndex].Selected = false;
+                    dataGridView1.Rows[rowIndex - 1].Selected = false;
                     dataGridView1.Rows.Insert(rowIndex - 1, SelectedRows[i]);
                     dataGridView1.CurrentCell.Selected = false;
                     dataGridView1.Rows[rowIndex-1].Selected = true;
@@ -206,9 +208,6 @@ namespace SWD_GUI
                 if ((rowIndex <= dataGridView1.Rows.Count - 1) && (rowIndex != dataGridView1.Rows.Count - 1))
                 {
                     dataGridView1.Rows.Remove(SelectedRows[i]);
-                    // A blank row is appended when the target index would equal the row count.
-                    if (rowIndex + 1 == dataGridView1.Rows.Count)
-                        dataGridView1.Rows.Add();
                     dataGridView1.Rows[rowIndex].Selected = false;
                     dataGridView1.Rows.Insert(rowIndex + 1, SelectedRows[i]);
                     dataGridView1.Rows[rowIndex + 1].Selected = true;

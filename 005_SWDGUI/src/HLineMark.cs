@@ -208,7 +208,7 @@ namespace SWD_GUI
             else if (yMaxRectAbs + yDiff <= yMinRectAbs)
             {
                 // Keeps the bottom above the top when the drag would cross it.
-                yDiff = yMaxRectAbs - yMinRectAbs - 1;
+                yDiff = yMinRectAbs - yMaxRectAbs + 1;
             }
             yMaxRectAbs = yMaxRectAbs + yDiff;
             // The line is re-centred vertically in the rectangle: top 100, bottom 141 gives y 120.
@@ -356,12 +356,11 @@ namespace SWD_GUI
         public void setDiagonalResizeMove(int xNew, int yNew)
         {
             // Both resizes must start from the same pointer position, so the vertical step's
-            // update of the move point is undone before the horizontal step.
+            // update of the move point's x is undone before the horizontal step; its y stays, as
+            // the vertical change is applied even when the horizontal step is refused.
             int xTemp = xMoveAbs;
-            int yTemp = yMoveAbs;
             setVerticalResizeMove(xNew, yNew);
             xMoveAbs = xTemp;
-            yMoveAbs = yTemp;
             setHorizontalResizeMove(xNew, yNew);
         }
     }

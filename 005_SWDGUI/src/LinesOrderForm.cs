@@ -46,12 +46,11 @@ namespace SWD_GUI
                 var temp = listBox1.Items[listBox1.SelectedIndex];
                 listBox1.Items[listBox1.SelectedIndex] = listBox1.Items[listBox1.SelectedIndex - 1];
                 listBox1.Items[listBox1.SelectedIndex - 1] = temp;
-                // holdline keeps the selected entry's data while that entry is overwritten with
-                // its neighbour's.
-                HLineMark holdline = new HLineMark(privateLineList[listBox1.SelectedIndex]);
-                holdline.CopyLineData(privateLineList[listBox1.SelectedIndex]);
-                privateLineList[listBox1.SelectedIndex].CopyLineData(privateLineList[listBox1.SelectedIndex - 1]);
-                privateLineList[listBox1.SelectedIndex - 1].CopyLineData(holdline);
+                // The entries are swapped in this dialog's own list; the caller's lines keep
+                // their data, so Cancel leaves the caller's order as it was.
+                HLineMark holdline = privateLineList[listBox1.SelectedIndex];
+                privateLineList[listBox1.SelectedIndex] = privateLineList[listBox1.SelectedIndex - 1];
+                privateLineList[listBox1.SelectedIndex - 1] = holdline;
                 // Moves the selection with the item so repeated clicks keep moving the same line.
                 listBox1.SelectedIndex--;
                 changed = true;
@@ -68,10 +67,9 @@ namespace SWD_GUI
                 var temp = listBox1.Items[listBox1.SelectedIndex];
                 listBox1.Items[listBox1.SelectedIndex] = listBox1.Items[listBox1.SelectedIndex + 1];
                 listBox1.Items[listBox1.SelectedIndex + 1] = temp;
-                HLineMark holdline = new HLineMark(privateLineList[listBox1.SelectedIndex]);
-                holdline.CopyLineData(privateLineList[listBox1.SelectedIndex]);
-                privateLineList[listBox1.SelectedIndex].CopyLineData(privateLineList[listBox1.SelectedIndex + 1]);
-                privateLineList[listBox1.SelectedIndex + 1].CopyLineData(holdline);
+                HLineMark holdline = privateLineList[listBox1.SelectedIndex];
+                privateLineList[listBox1.SelectedIndex] = privateLineList[listBox1.SelectedIndex + 1];
+                privateLineList[listBox1.SelectedIndex + 1] = holdline;
                 listBox1.SelectedIndex++;
                 changed = true;
             }

@@ -52,10 +52,18 @@ namespace SWD_GUI
             //ENTRIES NUMBER EXCEEDS: DELETE OLDEST
             if (numOfEntries >= maxNumberOfEntry)
             {
-                // At capacity the oldest entry of the incoming level is dropped, while the overall
-                // list drops its oldest entry of any level, so the two views can drift apart. If
-                // the incoming level has no entries yet, RemoveOldest throws.
-                LogList.RemoveOldest(logLevel);
+                // At capacity the oldest entry overall is dropped, from the overall list and from
+                // the list of its own level, so the two views keep the same entries.
+                foreach (LogLevel level in Enum.GetValues(typeof(LogLevel)))
+                {
+                    List<String> levelList = null;
+                    LogList.getDebugList(level, ref levelList);
+                    if (levelList != null && levelList.Count > 0 && levelList[0] == AllLogList[0])
+                    {
+                        LogList.RemoveOldest(level);
+                        break;
+                    }
+                }
                 AllLogList.RemoveAt(0);
                 numOfEntries--;
             }

@@ -387,11 +387,10 @@ namespace SWD_GUI
             PageObject page = CurrentPage;
             if (page == null || !page.IsLineDefined())
                 return;
-            // The dialog reorders the lines it is given in place, so it gets copies.
             List<HLineMark> lines = new List<HLineMark>();
             IEnumerator<HLineMark> it = page.GetLinesEnumarator();
             while (it.MoveNext())
-                lines.Add(new HLineMark(it.Current));
+                lines.Add(it.Current);
             LinesOrderForm dlg = new LinesOrderForm(lines);
             dlg.ShowDialog(this);
             if (dlg.IsListUpdated())

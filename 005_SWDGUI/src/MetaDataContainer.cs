@@ -411,9 +411,10 @@ namespace SWD_GUI
         //  clears Meta Data elements data (not the image data)
         public void ClearData()
         {
-            // The focus indices are not reset here.
+            // The focus indices are reset with the lists they index.
             if (Ids != null) Ids.Clear();
             if (Trigs != null) Trigs.Clear();
+            IdsIndx = TrigsIndx = -1;
         }
 
         // called fron OCR 
@@ -663,11 +664,14 @@ namespace SWD_GUI
             if ((indx2 == -1) ||
                  (IdsIndx == -1))
                 return false;
+            // An earlier link of the focused id is overwritten; its old trigger's back index to
+            // this id is cleared first.
+            if (Ids[IdsIndx].GetIndex() != -1 && Trigs[Ids[IdsIndx].GetIndex()].GetIndex() == IdsIndx)
+                Trigs[Ids[IdsIndx].GetIndex()].SetIndex(-1);
             // Only a GLPL link writes the back index. A plain link leaves the trigger's index as
             // it was.
             if (isGlplTrig)
                 Trigs[indx2].SetIndex(IdsIndx);
-            // Any earlier link of the focused id is overwritten without a check.
             Ids[IdsIndx].SetIndex(indx2);
             return true;
         }
@@ -737,8 +741,8 @@ namespace SWD_GUI
         //in dedicated page size xml glbl triggers must have plane id;
         public bool AttachTrigToCurrId(int xMinTrig, int yMinTrig, int xMaxTrig, int yMaxTrig, bool isGlplTrig)
         {
-            // An id focus is needed here, because Ids is indexed with IdsIndx before any check.
-            if (Ids[IdsIndx].GetIndex() != -1)
+            // Without a focused id nothing is attached.
+            if (IdsIndx == -1 || Ids[IdsIndx].GetIndex() != -1)
                 return false; // Id is already attached to a trig
             // find the trigger
             BasicMetaDataObject.setPredicateParams(xMinTrig, yMinTrig, xMaxTrig, yMaxTrig,
@@ -777,8 +781,11 @@ namespace SWD_GUI
         {
             if (TrigsIndx == -1)
                 return false;
-            // Removal goes through DeleteTrigAux so that id links into Trigs shift as well.
-            return DeleteTrigAux(Trigs[TrigsIndx]);
+            // Removal goes through DeleteTrigAux so that id links into Trigs shift as well. The
+            // focus is cleared, as DeleteCurrId clears its own.
+            bool deleted = DeleteTrigAux(Trigs[TrigsIndx]);
+            TrigsIndx = -1;
+            return deleted;
         }
 
         // export setup doc Ids to xml 

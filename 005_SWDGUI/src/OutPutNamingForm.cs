@@ -196,16 +196,18 @@ namespace SWD_GUI
 			if (OutNameData.OutputNamePrefix != string.Empty)
 			{
 				textBox5.Text = OutNameData.OutputNamePrefix;
-				this.textBox5.Text += seprt;
+				if (this.listBox1.Items.Count > 0)
+					this.textBox5.Text += seprt;
 			}
 
+			int itemNum = 0;
 			foreach (string item in this.listBox1.Items)
 			{
-				// Only the text before the first comma is used. This matches the "value
-				// ,(description)" layout built in UpdateListBoxView, so "File ,(Word Offset 8)"
-				// contributes "File".
-				textBox5.Text += item.Split(new char[] { ',' })[0].Trim();
-				if (this.listBox1.Items.IndexOf(item) != this.listBox1.Items.Count - 1)
+				// Only the text before " ,(" is used. This matches the "value ,(description)"
+				// layout built in UpdateListBoxView, so "File ,(Word Offset 8)" contributes
+				// "File", and a time item, which has no description, is used whole.
+				textBox5.Text += item.Split(new string[] { " ,(" }, StringSplitOptions.None)[0].Trim();
+				if (++itemNum != this.listBox1.Items.Count)
 				{
 					this.textBox5.Text += seprt;
 				}
@@ -213,7 +215,8 @@ namespace SWD_GUI
 
 			if (OutNameData.OutputNameSuffix != string.Empty)
 			{
-				this.textBox5.Text += seprt;
+				if (this.textBox5.Text != string.Empty)
+					this.textBox5.Text += seprt;
 				textBox5.Text += OutNameData.OutputNameSuffix;
 			}
 		}
@@ -307,6 +310,7 @@ namespace SWD_GUI
 			if (comboBox1.Enabled == true && comboBox1.SelectedIndex != -1)
 			{
 					OutNameData.AddTimeFormatToList(this.timeFormat[this.comboBox1.SelectedIndex]);
+					this.ApplyButton.Enabled = true;
 					UpdateListBoxView();
 			}
 
@@ -588,6 +592,7 @@ namespace SWD_GUI
 			{
 				OutNameData.OutputNamePrefix = preFixScri;
 				OutNameData.OutputNameSuffix = sufFixScri;
+				this.ApplyButton.Enabled = true;
 				formatOutResaultString();
 			}
 

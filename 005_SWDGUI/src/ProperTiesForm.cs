@@ -880,16 +880,16 @@ namespace SWD_GUI
             {
                 if (FieldNameTextBox.Enabled && fieldApply)
                 {
-                    ODataField = FieldNameTextBox.Text;
+                    ODataField = fieldStr;
                 }
                 else
                 {
                     ODataField = null;
                 }
 
-                if (trigApply && TrigsComboBox.Enabled && TrigsComboBox.SelectedIndex != 0)
+                if (trigApply && TrigsComboBox.Enabled && trigStr != "None")
                 {
-                    OTrig = trigList[TrigsComboBox.SelectedIndex - 1];
+                    OTrig = trigList[TrigsComboBox.Items.IndexOf(trigStr) - 1];
                 }
                 else if(trigApply && TrigsComboBox.Enabled)
                 {

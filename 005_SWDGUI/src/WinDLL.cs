@@ -119,9 +119,10 @@ namespace SWD_GUI
                 }
                 else
                 {
-                    // Drops the last segment of the inbox path to reach its parent (from the inbox's
-                    // root, so an absolute inbox gives an absolute folder), then appends "Templates".
-                    String[] EffectiveDirList = VpsInbxFldr.Split(new char[]{'\\','/'});
+                    // Drops the last segment of the inbox path (split after its root, without a
+                    // trailing separator) to reach its parent from the inbox's root, so an absolute
+                    // inbox gives an absolute folder, then appends "Templates".
+                    String[] EffectiveDirList = VpsInbxFldr.Substring(Path.GetPathRoot(VpsInbxFldr).Length).TrimEnd('\\', '/').Split(new char[]{'\\','/'});
                     VpsTempltsFldr = Path.GetPathRoot(VpsInbxFldr);
                     for (int i = 0; i < EffectiveDirList.Length-1 ; i++)
                     {
@@ -153,7 +154,7 @@ namespace SWD_GUI
                 {
                     // Same parent-of-inbox derivation as the templates folder, this time for
                     // "Scripts".
-                    String[] EffectiveDirList = VpsInbxFldr.Split(new char[] { '\\', '/' });
+                    String[] EffectiveDirList = VpsInbxFldr.Substring(Path.GetPathRoot(VpsInbxFldr).Length).TrimEnd('\\', '/').Split(new char[] { '\\', '/' });
                     VpsScrptsFldr = Path.GetPathRoot(VpsInbxFldr);
 
                     for (int i = 0; i < EffectiveDirList.Length - 1; i++)
@@ -181,7 +182,7 @@ namespace SWD_GUI
                 else
                 {
                     // Same parent-of-inbox derivation, this time for the working folder.
-                    String[] EffectiveDirList = VpsInbxFldr.Split(new char[] { '\\', '/' });
+                    String[] EffectiveDirList = VpsInbxFldr.Substring(Path.GetPathRoot(VpsInbxFldr).Length).TrimEnd('\\', '/').Split(new char[] { '\\', '/' });
                     SwdWorkingFolder = Path.GetPathRoot(VpsInbxFldr);
 
                     for (int i = 0; i < EffectiveDirList.Length - 1; i++)
@@ -208,7 +209,7 @@ namespace SWD_GUI
                 else
                 {
                     // Same parent-of-inbox derivation, this time for the outbox.
-                    String[] EffectiveDirList = VpsInbxFldr.Split(new char[] { '\\', '/' });
+                    String[] EffectiveDirList = VpsInbxFldr.Substring(Path.GetPathRoot(VpsInbxFldr).Length).TrimEnd('\\', '/').Split(new char[] { '\\', '/' });
                     VpsOutbxFldr = Path.GetPathRoot(VpsInbxFldr);
 
                     for (int i = 0; i < EffectiveDirList.Length - 1; i++)

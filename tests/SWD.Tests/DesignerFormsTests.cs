@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using SWD_GUI;
 using Xunit;
@@ -34,6 +36,44 @@ namespace SWD.Tests
                 Application.DoEvents();
                 Assert.True(form.Visible, form.Name);
                 form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ExportListMovesTheLastRowsUpAndDownWithinTheList()
+        {
+            string folder = Support.NewDir();
+            foreach (string name in new[] { "a", "b", "c" })
+                File.WriteAllText(Path.Combine(folder, name + ".vpw"), "");
+            using (ExportTemplatesForm form = new ExportTemplatesForm(folder, new List<string>()))
+            {
+                form.Show();
+                DataGridView grid = Support.Private<DataGridView>(form, "dataGridView1");
+                Func<string[]> names = () => grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
+                string[] before = names();
+                grid.ClearSelection();
+                grid.Rows[2].Selected = true;
+                Support.Invoke(form, "UpListBoxButton_Click");
+                Assert.Equal(new[] { before[0], before[2], before[1] }, names());
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                Support.Invoke(form, "DownListBoxButton_Click");
+                Assert.Equal(before, names());
+            }
+        }
+
+        [Fact]
+        public void NamePreviewTakesATimeItemWhole()
+        {
+            OutFileNamePtrn namePtrn = new OutFileNamePtrn("INV_ID_777_A.tif");
+            using (OutPutNamingForm form = new OutPutNamingForm(ref namePtrn))
+            {
+                Support.Private<CheckBox>(form, "AddCurDateTimeTab1").Checked = true;
+                Support.Private<ComboBox>(form, "comboBox1").SelectedIndex = 0;
+                Support.Invoke(form, "AddTmFrmtbutton_Click");
+                // The long date, e.g. "Sunday, 13 December 2026": the commas belong to the item.
+                string item = (string)Support.Private<ListBox>(form, "listBox1").Items[0];
+                Assert.Equal(item, Support.Private<TextBox>(form, "textBox5").Text);
             }
         }
     }

@@ -21,7 +21,7 @@ namespace SWD.Tests
         {
             string dir = Support.NewDir();
             string cfg = Path.Combine(dir, "vpsusb.ini");
-            File.WriteAllLines(cfg, new[] { "[General]", "ImageFolder=" + Path.Combine(dir, "Inbox"), "SwdWorkspace=" + Path.Combine(dir, "Work") });
+            File.WriteAllLines(cfg, new[] { "[General]", "ImageFolder=" + Path.Combine(dir, "Inbox") + "/", "SwdWorkspace=" + Path.Combine(dir, "Work") });
             Environment.SetEnvironmentVariable("VPSUSB_CONFIG", cfg);
             File.WriteAllLines(Path.Combine(dir, "page1.txt"), new[] { "hdr", "0,0,0,72,86,0,0,0,0,0,0,\"INVOICE\"", "0,0,0,180,158,0,0,0,0,0,0,\"4711\"" });
             File.WriteAllLines(Path.Combine(dir, "page2.txt"), new[] { "hdr", "0,0,0,72,648,0,0,0,0,0,0,\"Signature:\"" });
@@ -181,6 +181,23 @@ namespace SWD.Tests
                 Assert.False(form.CommitMarkMove(page, moving));
                 Assert.Contains(Marks(page), m => m.GetRect(100) == Rectangle.FromLTRB(240, 200, 402, 262));
                 Assert.StartsWith("Illegal move", Support.Private<ToolStripStatusLabel>(form, "statusLabel").Text);
+
+                // An edge dragged past the opposite one stops just short of it; a diagonal resize whose
+                // horizontal step is refused applies its vertical step once.
+                Assert.True(page.findClosestToCoards(300, 230));
+                page.GetCurrMark(moving);
+                moving.setStartMovePoint(300, 262);
+                moving.setVerticalResizeMove(300, 100);
+                moving.setHorizontalResizeMove(100, 100);
+                Assert.Equal(Rectangle.FromLTRB(240, 200, 241, 201), moving.GetRect(100));
+                Assert.True(page.findClosestToCoards(200, 950));
+                page.GetCurrLine(line);
+                line.setStartMovePoint(250, 970);
+                line.setVerticalResizeMove(250, 900);
+                line.setStartMovePoint(400, 931);
+                line.setDiagonalResizeMove(150, 941);
+                line.setDiagonalResizeMove(150, 951);
+                Assert.Equal(Rectangle.FromLTRB(100, 930, 400, 951), line.GetRect(100));
             }
         }
 
@@ -216,6 +233,28 @@ namespace SWD.Tests
                 Assert.True(page.findClosestToCoards(200, 900));
                 Assert.False(page.IsCurrMarkAttachedToTrig());
                 Assert.Equal(SigBoxType.Mandatory, Assert.Single(Lines(page)).SigBoxType);
+
+                // Cancel after Apply keeps what was applied, not what was edited since.
+                Support.WhenDialogOpens<DataFieldNameForm>(dlg =>
+                {
+                    Support.Private<TextBox>(dlg, "FieldNametextBox").Text = "Number";
+                    Support.Private<Button>(dlg, "OKButton").PerformClick();
+                });
+                form.AddMarkOfType(MetaDataType.DataField, NumberBox);
+                Assert.True(page.findClosestToCoards(250, 210));
+                Support.WhenDialogOpens<ProperTiesForm>(dlg =>
+                {
+                    Support.Private<ComboBox>(dlg, "TrigsComboBox").SelectedIndex = 1;
+                    Support.Private<TextBox>(dlg, "FieldNameTextBox").Text = "Amount";
+                    Support.Invoke(dlg, "ApplyButton_Click");
+                    Support.Private<ComboBox>(dlg, "TrigsComboBox").SelectedIndex = 0;
+                    Support.Private<TextBox>(dlg, "FieldNameTextBox").Text = "Other";
+                    Support.Private<Button>(dlg, "Cancelbutton").PerformClick();
+                });
+                form.PropertiesMenu_Click(null, EventArgs.Empty);
+                Assert.True(page.findClosestToCoards(250, 210));
+                Assert.Equal("INVOICE", page.GetCurrMarkAttachedTrigText());
+                Assert.Equal("Amount", page.GetCurrMarkFieldText());
             }
         }
 
@@ -240,6 +279,14 @@ namespace SWD.Tests
                 Assert.True(page.findClosestToCoards(250, 210));
                 Assert.Equal("INVOICE", page.GetCurrMarkAttachedTrigText());
 
+                Support.WhenDialogOpens<LinesOrderForm>(dlg =>
+                {
+                    Support.Private<ListBox>(dlg, "listBox1").SelectedIndex = 1;
+                    Support.Invoke(dlg, "UpListBoxButton_Click");
+                    Support.Invoke(dlg, "Cancelbtn_Click");
+                });
+                form.LinesOrderMenu_Click(null, EventArgs.Empty);
+                Assert.Equal(new[] { 900, 620 }, Lines(page).ConvertAll(l => l.getLineCoardsLeft(100).Y).ToArray());
                 Support.WhenDialogOpens<LinesOrderForm>(dlg =>
                 {
                     Support.Private<ListBox>(dlg, "listBox1").SelectedIndex = 1;
@@ -273,6 +320,15 @@ namespace SWD.Tests
                 page.ExportPageGlplTrigToXML(ref xml, form.txtFileHandle);
                 xml.WriteEndElement();
                 Assert.Contains("<TrigWord>INVOICE</TrigWord>", text.ToString());
+
+                // A focused trigger takes no trigger, and once deleted it is no longer the one edited.
+                form.AddMarkOfType(MetaDataType.Trigger, NumberBox);
+                Assert.True(page.findClosestToCoards(250, 210));
+                Assert.False(page.AttachCurrMarkToTrig(InvoiceBox.Left, InvoiceBox.Top, InvoiceBox.Right, InvoiceBox.Bottom, false));
+                form.DeleteSelection();
+                page.SetCurrMarkText("edited");
+                Assert.True(page.findClosestToCoards(100, 100));
+                Assert.Equal("INVOICE", page.GetCurrMarkText());
             }
         }
 

@@ -34,13 +34,14 @@ namespace SWD.Tests
         }
 
         [Fact]
-        public void FullLogDropsTheOldestOfTheIncomingLevel()
+        public void FullLogDropsTheOldestEntryFromItsLevelAndTheWholeLog()
         {
             LogDebugData log = new LogDebugData(3);
             log.addToLog(LogLevel.INFO, "a");
             log.addToLog(LogLevel.WARN, "b");
             log.addToLog(LogLevel.INFO, "c");
             log.addToLog(LogLevel.INFO, "d");
+            log.addToLog(LogLevel.ERROR, "e");
 
             List<string> info = new List<string>();
             List<string> warn = new List<string>();
@@ -51,9 +52,9 @@ namespace SWD.Tests
             log.ExportLogToListByLevel(LogLevel.ERROR, ref error);
             log.ExportAllLogToList(ref all);
             Assert.Equal(new[] { "INFO : c", "INFO : d" }, Tails(info));
-            Assert.Equal(new[] { "WARN : b" }, Tails(warn));
-            Assert.Empty(error);
-            Assert.Equal(new[] { "WARN : b", "INFO : c", "INFO : d" }, Tails(all));
+            Assert.Empty(warn);
+            Assert.Equal(new[] { "ERROR : e" }, Tails(error));
+            Assert.Equal(new[] { "INFO : c", "INFO : d", "ERROR : e" }, Tails(all));
         }
 
         [Fact]
