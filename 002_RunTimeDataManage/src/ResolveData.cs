@@ -734,7 +734,7 @@ namespace RunTimeDataManage
                                 {
                                     int ValAt = InFileName.IndexOf(targetKey);
 
-                                    if (ValAt == -1) //there is no key in the sturct
+                                    if (ValAt == -1 || InFileName.Length < ValAt + targetKey.Length + WordLen2) //there is no key in the sturct, or too short a value after it
                                         strToAdd = "ErrorRuleKeyValPair";
                                     else
                                     {
@@ -858,8 +858,8 @@ namespace RunTimeDataManage
 
                         XmlOutDataFieldsWriter.WriteStartElement("DataField");
                         XmlOutDataFieldsWriter.WriteElementString("Name", dataFieldName2);
-                        // Unlike the output-name path, this slice has no length check.
-                        XmlOutDataFieldsWriter.WriteElementString("Value", InFileName.Substring(BeginOfst, WordLen));
+                        // As in the output-name path, a file name too short for the slice gives "TShort".
+                        XmlOutDataFieldsWriter.WriteElementString("Value", (InFileName.Length >= BeginOfst + WordLen) ? InFileName.Substring(BeginOfst, WordLen) : "TShort");
                         XmlOutDataFieldsWriter.WriteEndElement();
 
                         break;
@@ -896,12 +896,12 @@ namespace RunTimeDataManage
                         {
                             int ValAt = InFileName.IndexOf(targetKey);
 
-                            if (ValAt == -1) //there is no key in the sturct
+                            if (ValAt == -1 || InFileName.Length < ValAt + targetKey.Length + WordLen1) //there is no key in the sturct, or too short a value after it
                                 tempStrRes.Append("ErrorRuleKeyValPair");
                             else
                             {
                                 // Takes ValueWordLen characters after the first occurrence of the
-                                // key, with no length check on the remaining file name.
+                                // key.
                                 tempStrRes.Append(InFileName.Substring(ValAt + targetKey.Length, WordLen1));  //WordLen should be (FileName).substr(At,WordLen)																					
                             }
                         }

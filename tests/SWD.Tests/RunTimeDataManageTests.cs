@@ -97,6 +97,7 @@ namespace SWD.Tests
         [InlineData("<InPutFileName Type=\"WordOfstPair\"><BeginOfst>15</BeginOfst><WordLen>3</WordLen></InPutFileName>", "None", "P-TShort")]
         [InlineData("<InPutFileName Type=\"KeyValPair\"><Key>ID_</Key><ValueWordLen>3</ValueWordLen></InPutFileName>", "None", "P-777")]
         [InlineData("<InPutFileName Type=\"KeyValPair\"><Key>A.tif</Key><ValueWordLen>3</ValueWordLen></InPutFileName>", "_", "P-ErrorRuleKeyValPair")]
+        [InlineData("<InPutFileName Type=\"KeyValPair\"><Key>A.t</Key><ValueWordLen>3</ValueWordLen></InPutFileName>", "None", "P-ErrorRuleKeyValPair")]
         [InlineData("<InDocWord Type=\"OfstDoc\"><PgNum>1</PgNum><Xmin>290</Xmin><Ymin>990</Ymin><Xmax>310</Xmax><Ymax>1010</Ymax></InDocWord>", "None", "P-$1,250.00")]
         public void OutputNameRulesBuildTheNewName(string piece, string inputDelim, string name)
         {
@@ -108,6 +109,23 @@ namespace SWD.Tests
             string err;
             Assert.Equal(0, job.ApplyTemplate(false, out err));
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(job.Tiff), name + ".tif")));
+        }
+
+        [Fact]
+        public void ShortFileNameDataFieldsFailTheirValueOnly()
+        {
+            // INV_ID_777_A.tif is too short for either data field.
+            RunTimeJob job = new RunTimeJob();
+            job.Template("InvTmpltData.xml", "<OutPutName><OutputDelim>-</OutputDelim><InputDelim>None</InputDelim><PrefixStr>P</PrefixStr></OutPutName>"
+                + "<InPutNameDataField><InputDelim>None</InputDelim><WordData Type=\"WordOfstPair\"><BeginOfst>15</BeginOfst><WordLen>3</WordLen><DataFieldName>Slice</DataFieldName></WordData>"
+                + "<WordData Type=\"KeyValPair\"><Key>A.t</Key><ValueWordLen>3</ValueWordLen><DataFieldName>Id</DataFieldName></WordData></InPutNameDataField>" + UntypedLine);
+            new IniFile(job.Ini).IniWriteValue("RunTime", "TemplatePath", "InvTmpltData.xml");
+            string err;
+            Assert.Equal(0, job.ApplyTemplate(false, out err));
+            XmlDocument fields = new XmlDocument();
+            fields.Load(Path.Combine(job.Outbox, "PostProc", "P.xml"));
+            Assert.Equal("TShort", fields.SelectSingleNode("/RunTimeDataFields/DataField[Name='Slice']/Value").InnerText);
+            Assert.Equal("ErrorRuleKeyValPair", fields.SelectSingleNode("/RunTimeDataFields/DataField[Name='Id']/Value").InnerText);
         }
 
         [Fact]
