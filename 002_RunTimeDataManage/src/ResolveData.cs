@@ -600,12 +600,13 @@ namespace RunTimeDataManage
                 NewOutNamePath = OutFileName.ToString();
                 try
                 {
-                    // An IOException here, for example when the target already exists, is
-                    // swallowed. NewOutNamePath is still set to the intended name.
+                    // On an IOException here, for example when the target already exists, the
+                    // file stays where it is and the caller gets an empty path, as above.
                     File.Move(MultiPgTfPath, NewOutNamePath);
                 }
                 catch (IOException)
                 {
+                    NewOutNamePath = String.Empty;
                 }
             }
             else NewOutNamePath = String.Empty;

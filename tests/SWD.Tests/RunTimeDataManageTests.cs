@@ -112,20 +112,24 @@ namespace SWD.Tests
         }
 
         [Fact]
-        public void ShortFileNameDataFieldsFailTheirValueOnly()
+        public void ShortFileNameDataFieldsAndATakenOutputName()
         {
-            // INV_ID_777_A.tif is too short for either data field.
+            // INV_ID_777_A.tif is too short for either data field, which fails its value alone; the built name
+            // P.tif is taken, so the TIFF keeps its name and no new name is recorded.
             RunTimeJob job = new RunTimeJob();
             job.Template("InvTmpltData.xml", "<OutPutName><OutputDelim>-</OutputDelim><InputDelim>None</InputDelim><PrefixStr>P</PrefixStr></OutPutName>"
                 + "<InPutNameDataField><InputDelim>None</InputDelim><WordData Type=\"WordOfstPair\"><BeginOfst>15</BeginOfst><WordLen>3</WordLen><DataFieldName>Slice</DataFieldName></WordData>"
                 + "<WordData Type=\"KeyValPair\"><Key>A.t</Key><ValueWordLen>3</ValueWordLen><DataFieldName>Id</DataFieldName></WordData></InPutNameDataField>" + UntypedLine);
             new IniFile(job.Ini).IniWriteValue("RunTime", "TemplatePath", "InvTmpltData.xml");
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(job.Tiff), "P.tif"), "");
             string err;
             Assert.Equal(0, job.ApplyTemplate(false, out err));
             XmlDocument fields = new XmlDocument();
             fields.Load(Path.Combine(job.Outbox, "PostProc", "P.xml"));
             Assert.Equal("TShort", fields.SelectSingleNode("/RunTimeDataFields/DataField[Name='Slice']/Value").InnerText);
             Assert.Equal("ErrorRuleKeyValPair", fields.SelectSingleNode("/RunTimeDataFields/DataField[Name='Id']/Value").InnerText);
+            Assert.True(File.Exists(job.Tiff));
+            Assert.Equal("NoSpecialNameOut", new IniFile(job.RunTimeIni).IniReadValue("ResTIFF", "TifFile"));
         }
 
         [Fact]
