@@ -950,7 +950,7 @@ namespace RunTimeDataManage
 
             char[] inPutDelim = new[] { 'N' };
             if (xmlIdNode.SelectSingleNode("./Delim").InnerText != "None")
-                inPutDelim[0] = xmlIdNode.FirstChild.InnerText.ToCharArray()[0];
+                inPutDelim[0] = xmlIdNode.SelectSingleNode("./Delim").InnerText.ToCharArray()[0];
 
             XmlNodeList alMblDatFldChilds = xmlIdNode.SelectNodes("./WordData");
 

@@ -372,10 +372,9 @@ namespace RunTimeFindTmplt
 
             if (xmlIdNode.SelectSingleNode("./Delim").InnerText != "None")
             {
-                // Only the first child's first character is used as the split char, so the Delim
-                // element is expected to be the first child of the id node; a multi-character
-                // delimiter is cut to its first character.
-                delim[0] = xmlIdNode.FirstChild.InnerText.ToCharArray()[0];
+                // Only the Delim element's first character is used as the split char; a
+                // multi-character delimiter is cut to its first character.
+                delim[0] = xmlIdNode.SelectSingleNode("./Delim").InnerText.ToCharArray()[0];
             }
 
             XmlNodeList wordDataNl = xmlIdNode.SelectNodes("./WordData");

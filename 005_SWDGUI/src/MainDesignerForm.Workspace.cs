@@ -540,7 +540,6 @@ namespace SWD_GUI
 
             xmlWriter.WriteStartElement("Id");
             xmlWriter.WriteAttributeString("IdType", "FileName");
-            // The runtime programs take the delimiter from the first child.
             xmlWriter.WriteElementString("Delim", inFileNameIdent.InputNameDelim);
             List<string> items = new List<string>();
             inFileNameIdent.GetFinalStringList(items);
