@@ -229,7 +229,7 @@ namespace RunTimeFindTmplt
 
             p.WaitForExit(900000);
 
-            if (p.ExitCode == 0)
+            if (p.HasExited && p.ExitCode == 0)
             {
                 string tiffPath=String.Empty;
                 if (adPgEchImg == true)
@@ -293,10 +293,11 @@ namespace RunTimeFindTmplt
             p.Start();
 
 
-            // This waits up to 15 minutes. The timeOut argument is not used for this wait.
+            // This waits up to 15 minutes; a tool still running then counts as failed. The
+            // timeOut argument is not used for this wait.
             p.WaitForExit(900000);
 
-            if (p.ExitCode == 0)
+            if (p.HasExited && p.ExitCode == 0)
             {
                 WinDLL.PutMessage(3, WinDLL.frmtDebugMessage(String.Format("{0} Exited with exit code 0.", p.StartInfo.FileName)));
                 string tiffPath=String.Empty;
