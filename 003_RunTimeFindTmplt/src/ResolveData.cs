@@ -257,8 +257,10 @@ namespace RunTimeFindTmplt
                 conProcs.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 conProcs.Start();
                 conProcs.WaitForExit();
+                conProcs.Dispose();
                 File.Delete(imgPath);
             }
+            p.Dispose();
             return string.Empty;
         }
 
@@ -334,10 +336,12 @@ namespace RunTimeFindTmplt
                 conProcs.Start();
                 conProcs.WaitForExit();
                 WinDLL.PutMessage(3, WinDLL.frmtDebugMessage(String.Format("{0} Executed with arguments {1}.", conProcs.StartInfo.FileName, conProcs.StartInfo.Arguments)));
+                conProcs.Dispose();
                 // The fetched image is removed once it has been composited.
                 File.Delete(imgPath);
                 WinDLL.PutMessage(3, WinDLL.frmtDebugMessage(String.Format("{0} deleted.", imgPath)));
             }
+            p.Dispose();
             return string.Empty;
         }
 
