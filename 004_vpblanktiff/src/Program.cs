@@ -125,7 +125,10 @@ namespace vpblanktiff
                 sCmd += "\" -depth 8 -colorspace RGB -compress LZW \"";
                 sCmd += sFile;
                 sCmd += "\"";
-                Common.VpsRunHiddenAndWait(sCmd, c_nConvertTimeoutSec);
+                // When the conversion fails no page was made, so Count goes back and the job lists
+                // only the pages it has.
+                if (!Common.VpsRunHiddenAndWait(sCmd, c_nConvertTimeoutSec))
+                    ifFile.IniWriteValue("TIFF", "Count", Convert.ToString(nTiffCount - 1));
                 File.Delete(sBmpFile);
             }
             catch (Exception ex)

@@ -48,6 +48,11 @@ namespace SWD.Tests
                 Assert.Equal(Color.White.ToArgb(), page.GetPixel(425, 550).ToArgb());
             }
             Assert.False(File.Exists(added + ".bmp"));
+
+            // The next page's name is taken by a folder: convert fails, and the job keeps its two pages.
+            Directory.CreateDirectory(added + ".tif");
+            Assert.Equal(0, Support.Run("vpblanktiff.exe", "\"" + ini + "\"", out err));
+            Assert.Equal("2", job.IniReadValue("TIFF", "Count"));
         }
     }
 }
