@@ -140,15 +140,16 @@ namespace vpblanktiff
         private static void CreateBmpFile(String sFileName, int x, int y)
         {
             // 24-bit RGB with every pixel filled white; an unfilled bitmap would start out black.
-            Bitmap bmp = new Bitmap(x, y, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-
-            using (Graphics gfx = Graphics.FromImage(bmp))
+            using (Bitmap bmp = new Bitmap(x, y, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
             {
-                Rectangle rect = new Rectangle(0, 0, x, y);
-                gfx.FillRectangle(Brushes.White, rect);
-            }
+                using (Graphics gfx = Graphics.FromImage(bmp))
+                {
+                    Rectangle rect = new Rectangle(0, 0, x, y);
+                    gfx.FillRectangle(Brushes.White, rect);
+                }
 
-            bmp.Save(sFileName, ImageFormat.Bmp);
+                bmp.Save(sFileName, ImageFormat.Bmp);
+            }
         }
     }
 }
