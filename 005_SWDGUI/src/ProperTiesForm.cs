@@ -776,6 +776,7 @@ namespace SWD_GUI
                 if (trigStr != TrigsComboBox.Items[TrigsComboBox.SelectedIndex].ToString() || IsGlplTrigIn != checkIsTrigGlpl.Checked)
                 {
                     trigStr = TrigsComboBox.Items[TrigsComboBox.SelectedIndex].ToString();
+                    IsGlplTrigIn = checkIsTrigGlpl.Checked;
                     trigApply = true;
                 }
             }
@@ -979,7 +980,8 @@ namespace SWD_GUI
         }
         public bool checkIsTrigGlplChecked()
         {
-            return checkIsTrigGlpl.Checked;
+            // After Cancel, the state that Apply committed with the trigger.
+            return (this.DialogResult == DialogResult.Cancel) ? IsGlplTrigIn : checkIsTrigGlpl.Checked;
         }
 
         /// <summary>

@@ -245,8 +245,10 @@ namespace SWD.Tests
                 Support.WhenDialogOpens<ProperTiesForm>(dlg =>
                 {
                     Support.Private<ComboBox>(dlg, "TrigsComboBox").SelectedIndex = 1;
+                    Support.Private<CheckBox>(dlg, "checkIsTrigGlpl").Checked = true;
                     Support.Private<TextBox>(dlg, "FieldNameTextBox").Text = "Amount";
                     Support.Invoke(dlg, "ApplyButton_Click");
+                    Support.Private<CheckBox>(dlg, "checkIsTrigGlpl").Checked = false;
                     Support.Private<ComboBox>(dlg, "TrigsComboBox").SelectedIndex = 0;
                     Support.Private<TextBox>(dlg, "FieldNameTextBox").Text = "Other";
                     Support.Private<Button>(dlg, "Cancelbutton").PerformClick();
@@ -254,6 +256,7 @@ namespace SWD.Tests
                 form.PropertiesMenu_Click(null, EventArgs.Empty);
                 Assert.True(page.findClosestToCoards(250, 210));
                 Assert.Equal("INVOICE", page.GetCurrMarkAttachedTrigText());
+                Assert.True(page.IsCurrMarkAttachedToTrigGlpl());
                 Assert.Equal("Amount", page.GetCurrMarkFieldText());
             }
         }
