@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace SWD_GUI
 {
-    // Mouse work on the page view and the mark dialogs (G2 to G8).
+    // Mouse work on the page view and the mark dialogs.
     public partial class MainDesignerForm
     {
         private enum DragMode { None, Draw, Move, ResizeV, ResizeH, ResizeD }

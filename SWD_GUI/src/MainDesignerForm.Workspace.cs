@@ -9,7 +9,7 @@ using SWD_GUI.Properties;
 
 namespace SWD_GUI
 {
-    // Workspaces and template export (G9, G10).
+    // Workspaces and template export.
     public partial class MainDesignerForm
     {
         private void OpenWorkspaceMenu_Click(object sender, EventArgs e)

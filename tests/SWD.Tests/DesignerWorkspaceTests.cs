@@ -11,7 +11,7 @@ using Xunit;
 
 namespace SWD.Tests
 {
-    /// <summary>Designer workspaces (G9), template export read back by 003 and 002 (G10), and the G8 dialog (DISPLAY needed).</summary>
+    /// <summary>Designer workspaces, template export read back by RunTimeFindTmplt and RunTimeDataManage, and the file-name identification dialog (DISPLAY needed).</summary>
     [Collection("Windows")]
     public class DesignerWorkspaceTests
     {

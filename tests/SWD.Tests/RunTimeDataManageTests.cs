@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SWD.Tests
 {
-    /// <summary>RunTimeDataManage (002): applying the job's template (R1) and the name rules it rests on.</summary>
+    /// <summary>RunTimeDataManage: applying the job's template and the name rules it rests on.</summary>
     public class RunTimeDataManageTests
     {
         const string NoName = "<OutPutName><OutputDelim>None</OutputDelim><InputDelim>None</InputDelim></OutPutName>"

@@ -9,7 +9,7 @@ using TextFileHandle = RunTimeFindTmplt::SWD_GUI.TextFileHandle;
 
 namespace SWD.Tests
 {
-    /// <summary>RunTimeFindTmplt (003): finding the job's template (F1), stamping image fields (F2), and the word search it rests on.</summary>
+    /// <summary>RunTimeFindTmplt: finding the job's template, stamping image fields, and the word search it rests on.</summary>
     public class RunTimeFindTmpltTests
     {
         const string IdByIdKey = "<Id IdType=\"FileName\"><Delim>_</Delim><WordData Type=\"KeyValPair\"><Key>ID</Key><ValueWordLen>3</ValueWordLen><KeyWord>777</KeyWord></WordData></Id>";
