@@ -23,7 +23,7 @@ namespace convertTxtFrmt
             string[] stringDocText = inputLine.Split('=');
             string[] stringPageNo = stringDocText[3].Split(' ');
 
-             String outputPath=Path.Combine(Path.GetDirectoryName(inTextFilePath), "page" + stringPageNo[(int)stringPageNo.Length - 1]+ ".txt");
+             String outputPath=Path.Combine(Path.GetDirectoryName(inTextFilePath), "page" + stringPageNo[stringPageNo.Length - 1]+ ".txt");
 
             StreamWriter outfile = new StreamWriter(outputPath);
 
@@ -42,23 +42,23 @@ namespace convertTxtFrmt
                     outfile.Close();
                     string[] stringPageNo1 = inputLine.Split('=');
                     string[] stringPageNo2 = stringPageNo1[3].Split(' ');
-                    outfile = new StreamWriter(Path.Combine(Path.GetDirectoryName(inTextFilePath), "page" + stringPageNo2[(int)stringPageNo2.Length - 1]+".txt"));
+                    outfile = new StreamWriter(Path.Combine(Path.GetDirectoryName(inTextFilePath), "page" + stringPageNo2[stringPageNo2.Length - 1]+".txt"));
                 }
-                else if ((int)tmpLine.Length > 11)
+                else if (tmpLine.Length > 11)
                 {
-                    double dblR;
-                    double dblL;
-                    int dblX;
-                    int dblY;
+                    double pointY;
+                    double pointX;
+                    int x;
+                    int y;
                     // The double is rounded to a whole point by Convert.ToInt32 before scaling, so
                     // 99.5 becomes 100 (banker's rounding) and 100.5 also becomes 100.
-                    dblL = Convert.ToInt32(Convert.ToDouble(tmpLine[3]));
-                    // The (int) cast binds to dblL before the multiply, and integer division then
+                    pointX = Convert.ToInt32(Convert.ToDouble(tmpLine[3]));
+                    // The (int) cast binds to pointX before the multiply, and integer division then
                     // truncates: 100 points gives 10000 / 72 = 138 hundredths of an inch, not
                     // 138.9.
-                    dblX = (int)dblL * 100 / 72;
-                    dblR = Convert.ToInt32(Convert.ToDouble(tmpLine[4]));
-                    dblY = (int)dblR * 100 / 72;
+                    x = (int)pointX * 100 / 72;
+                    pointY = Convert.ToInt32(Convert.ToDouble(tmpLine[4]));
+                    y = (int)pointY * 100 / 72;
 
 
                     // Field 11 onward is the box text; it may itself contain commas, so the
@@ -66,12 +66,12 @@ namespace convertTxtFrmt
                     sOutLineText = tmpLine[11];
                     if (tmpLine.Length > 12)
                     {
-                        for (int k = 12; k < (int)tmpLine.Length; k++)
+                        for (int k = 12; k < tmpLine.Length; k++)
                         {
                             sOutLineText = sOutLineText + "," + tmpLine[k];
                         }
                     }
-                    sOutLineText = dblX + ", " + dblY + CharsetInfo + sOutLineText;
+                    sOutLineText = x + ", " + y + CharsetInfo + sOutLineText;
                     outfile.WriteLine(sOutLineText);
                 }
             }
@@ -108,24 +108,24 @@ namespace convertTxtFrmt
             {
 
                 string[] tmpLine = inputLine.Split(',');
-                double dblR;
-                double dblL;
-                int dblX;
-                int dblY;
-                dblL = Convert.ToInt32(Convert.ToDouble(tmpLine[3]));
-                dblX = (int)dblL * 100 / 72;
-                dblR = Convert.ToInt32(Convert.ToDouble(tmpLine[4]));
-                dblY = (int)dblR * 100 / 72;
+                double pointY;
+                double pointX;
+                int x;
+                int y;
+                pointX = Convert.ToInt32(Convert.ToDouble(tmpLine[3]));
+                x = (int)pointX * 100 / 72;
+                pointY = Convert.ToInt32(Convert.ToDouble(tmpLine[4]));
+                y = (int)pointY * 100 / 72;
                 
                 sOutLineText = tmpLine[11];
                 if (tmpLine.Length > 12)
                 {
-                    for (int k = 12; k < (int)tmpLine.Length; k++)
+                    for (int k = 12; k < tmpLine.Length; k++)
                     {
                         sOutLineText = sOutLineText + "," + tmpLine[k];
                     }
                 }
-                sOutLineText = dblX + ", " + dblY + CharsetInfo + sOutLineText;
+                sOutLineText = x + ", " + y + CharsetInfo + sOutLineText;
                 outfile.WriteLine(sOutLineText);
                 
             }
