@@ -137,14 +137,14 @@ namespace vpblanktiff
             }
         }
 
-        private static void CreateBmpFile(String sFileName, int x, int y)
+        private static void CreateBmpFile(String sFileName, int width, int height)
         {
             // 24-bit RGB with every pixel filled white; an unfilled bitmap would start out black.
-            using (Bitmap bmp = new Bitmap(x, y, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+            using (Bitmap bmp = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
             {
                 using (Graphics gfx = Graphics.FromImage(bmp))
                 {
-                    Rectangle rect = new Rectangle(0, 0, x, y);
+                    Rectangle rect = new Rectangle(0, 0, width, height);
                     gfx.FillRectangle(Brushes.White, rect);
                 }
 
