@@ -235,8 +235,8 @@ namespace RunTimeFindTmplt
                 if (adPgEchImg == true)
                 {
                     string count=DocIni.IniReadValue("TIFF", "count");
-                    int tiffCount=Convert.ToInt32(count)-1;
-                    tiffPath = DocIni.IniReadValue("TIFF", "File" + tiffCount.ToString());
+                    int lastTiffIndx=Convert.ToInt32(count)-1;
+                    tiffPath = DocIni.IniReadValue("TIFF", "File" + lastTiffIndx.ToString());
                 }
                 else
                 {
@@ -308,8 +308,8 @@ namespace RunTimeFindTmplt
                 if (adPgEchImg == true)
                 {
                     string count = DocIni.IniReadValue("TIFF", "count");
-                    int tiffCount = Convert.ToInt32(count) - 1;
-                    tiffPath = DocIni.IniReadValue("TIFF", "File" + tiffCount.ToString());
+                    int lastTiffIndx = Convert.ToInt32(count) - 1;
+                    tiffPath = DocIni.IniReadValue("TIFF", "File" + lastTiffIndx.ToString());
                     WinDLL.PutMessage(3, WinDLL.frmtDebugMessage(String.Format("added tiff Path: {0}",tiffPath)));
                 }
                 else
