@@ -57,11 +57,11 @@ namespace RunTimeFindTmplt
             XmlDocument XmlIndx = new XmlDocument();
             XmlIndx.Load(IndxXmlPath);
 
-            XmlNode node = XmlIndx.SelectSingleNode("/TemPlateIndexFile/XmlFileVer");
+            XmlNode verNode = XmlIndx.SelectSingleNode("/TemPlateIndexFile/XmlFileVer");
             string TmpltFileName = String.Empty;
             // Only index version "1.0" is searched; any other version leaves the name empty, so
             // "ErrorNoValueFound" is recorded.
-            if (node.Attributes["v"].Value == "1.0")
+            if (verNode.Attributes["v"].Value == "1.0")
             {
                 TmpltFileName = FindTemplate(IndxXmlPath);
             }
@@ -511,8 +511,8 @@ namespace RunTimeFindTmplt
         {
             // Only the first child of the template node holds the id checks. Every id check in it
             // must pass, and an unknown IdType is ignored, so an empty set matches.
-            XmlNode cmnNode = xmlTmpltNode.FirstChild;
-            foreach (XmlNode xmlIdNode in cmnNode.ChildNodes)
+            XmlNode tmpltIdNode = xmlTmpltNode.FirstChild;
+            foreach (XmlNode xmlIdNode in tmpltIdNode.ChildNodes)
             {
                 string idType = xmlIdNode.Attributes["IdType"].Value;
                 if (idType == "FileName")
