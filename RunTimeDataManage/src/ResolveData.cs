@@ -1035,9 +1035,9 @@ namespace RunTimeDataManage
                     if (_doc.Attributes["Type"].Value == "OfstTrig")  //comparison is insinsitive for validity (we might dealing with lines matching here)
                     {
                         // Here KeyWord is the expected text and TrigWord is the anchor that is
-                        // searched for, the reverse of their roles elsewhere.
-                        String TrigWord = _doc.SelectSingleNode("./KeyWord").InnerText;
-                        String cmpStr = _doc.SelectSingleNode("./TrigWord").InnerText;
+                        // searched for.
+                        String KeyWord = _doc.SelectSingleNode("./KeyWord").InnerText;
+                        String TrigWord = _doc.SelectSingleNode("./TrigWord").InnerText;
 
                         int Xmin = Convert.ToInt32(_doc.SelectSingleNode("./Xmin").InnerText);
                         int Ymin = Convert.ToInt32(_doc.SelectSingleNode("./Ymin").InnerText);
@@ -1048,13 +1048,13 @@ namespace RunTimeDataManage
 
                         // If the anchor word is missing from the page, this rule does not fail the
                         // match.
-                        if (IniFileHndl.searchTextCoards(PgNum, cmpStr, ref TrigPgOfst, ref TrigLnOfst)) //this function looks for the match in the table
+                        if (IniFileHndl.searchTextCoards(PgNum, TrigWord, ref TrigPgOfst, ref TrigLnOfst)) //this function looks for the match in the table
                         {
 
                             int SnipPholdXmin = TrigPgOfst + Xmin; int SnipPholdYmin = TrigLnOfst + Ymin;
                             int SnipPholdXmax = TrigPgOfst + Xmax; int SnipPholdYmax = TrigLnOfst + Ymax;
 
-                            if (TrigWord != IniFileHndl.searchTextFile(PgNum, SnipPholdXmin, SnipPholdYmin, SnipPholdXmax, SnipPholdYmax))
+                            if (KeyWord != IniFileHndl.searchTextFile(PgNum, SnipPholdXmin, SnipPholdYmin, SnipPholdXmax, SnipPholdYmax))
                                 return false;
                         }
 
