@@ -846,9 +846,9 @@ namespace RunTimeDataManage
             if (InPutNameFieldsNode.SelectSingleNode("./InputDelim").InnerText != "None")
                 inPutDelim[0] = InPutNameFieldsNode.SelectSingleNode("./InputDelim").InnerText.ToCharArray()[0];
 
-            XmlNodeList alMblDatFldChilds = InPutNameFieldsNode.SelectNodes("./WordData");
+            XmlNodeList wordDataNodes = InPutNameFieldsNode.SelectNodes("./WordData");
 
-            foreach (XmlNode _inFilName in alMblDatFldChilds)
+            foreach (XmlNode _inFilName in wordDataNodes)
             {
                 switch (_inFilName.Attributes["Type"].Value)
                 {
@@ -952,9 +952,9 @@ namespace RunTimeDataManage
             if (xmlIdNode.SelectSingleNode("./Delim").InnerText != "None")
                 inPutDelim[0] = xmlIdNode.SelectSingleNode("./Delim").InnerText.ToCharArray()[0];
 
-            XmlNodeList alMblDatFldChilds = xmlIdNode.SelectNodes("./WordData");
+            XmlNodeList wordDataNodes = xmlIdNode.SelectNodes("./WordData");
 
-            foreach (XmlNode _inFilName in alMblDatFldChilds)
+            foreach (XmlNode _inFilName in wordDataNodes)
             {
                 switch (_inFilName.Attributes["Type"].Value)
                 {
