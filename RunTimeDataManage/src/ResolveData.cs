@@ -704,7 +704,7 @@ namespace RunTimeDataManage
 
                             case "KeyValPair":
                                 String targetKey = outPtNmeChild.SelectSingleNode("./Key").InnerText;
-                                int WordLen2 = Convert.ToInt32(outPtNmeChild.SelectSingleNode("./ValueWordLen").InnerText);
+                                int ValueWordLen = Convert.ToInt32(outPtNmeChild.SelectSingleNode("./ValueWordLen").InnerText);
 
                                 if (inPutDelim[0] != 'N') //character delimeter must limit the input file name
                                 {
@@ -735,7 +735,7 @@ namespace RunTimeDataManage
                                 {
                                     int ValAt = InFileName.IndexOf(targetKey);
 
-                                    if (ValAt == -1 || InFileName.Length < ValAt + targetKey.Length + WordLen2) //there is no key in the sturct, or too short a value after it
+                                    if (ValAt == -1 || InFileName.Length < ValAt + targetKey.Length + ValueWordLen) //there is no key in the sturct, or too short a value after it
                                         strToAdd = "ErrorRuleKeyValPair";
                                     else
                                     {
@@ -743,7 +743,7 @@ namespace RunTimeDataManage
                                         // taken right after the first occurrence of the key. For
                                         // example, the key "ID" in "XXID12345" with length 3 gives
                                         // "123".
-                                        strToAdd = InFileName.Substring(ValAt + targetKey.Length, WordLen2);  //WordLen should be (FileName).substr(At,WordLen)																					
+                                        strToAdd = InFileName.Substring(ValAt + targetKey.Length, ValueWordLen);  //WordLen should be (FileName).substr(At,WordLen)																					
                                     }
                                 }
                                 break;
@@ -868,7 +868,7 @@ namespace RunTimeDataManage
                     case "KeyValPair":
 
                         String targetKey = _inFilName.SelectSingleNode("./Key").InnerText;
-                        int WordLen1 = Convert.ToInt32(_inFilName.SelectSingleNode("./ValueWordLen").InnerText);
+                        int ValueWordLen = Convert.ToInt32(_inFilName.SelectSingleNode("./ValueWordLen").InnerText);
                         string dataFieldName1 = _inFilName.SelectSingleNode("./DataFieldName").InnerText;
                         StringBuilder tempStrRes = new StringBuilder();
                         // Same key/next-token rule as in ManageOutputNameData, but a key that is
@@ -897,13 +897,13 @@ namespace RunTimeDataManage
                         {
                             int ValAt = InFileName.IndexOf(targetKey);
 
-                            if (ValAt == -1 || InFileName.Length < ValAt + targetKey.Length + WordLen1) //there is no key in the sturct, or too short a value after it
+                            if (ValAt == -1 || InFileName.Length < ValAt + targetKey.Length + ValueWordLen) //there is no key in the sturct, or too short a value after it
                                 tempStrRes.Append("ErrorRuleKeyValPair");
                             else
                             {
                                 // Takes ValueWordLen characters after the first occurrence of the
                                 // key.
-                                tempStrRes.Append(InFileName.Substring(ValAt + targetKey.Length, WordLen1));  //WordLen should be (FileName).substr(At,WordLen)																					
+                                tempStrRes.Append(InFileName.Substring(ValAt + targetKey.Length, ValueWordLen));  //WordLen should be (FileName).substr(At,WordLen)																					
                             }
                         }
                         XmlOutDataFieldsWriter.WriteStartElement("DataField");
@@ -976,7 +976,7 @@ namespace RunTimeDataManage
 
 
                         String targetKey = _inFilName.SelectSingleNode("./Key").InnerText;
-                        int WordLen1 = Convert.ToInt32(_inFilName.SelectSingleNode("./ValueWordLen").InnerText);
+                        int ValueWordLen = Convert.ToInt32(_inFilName.SelectSingleNode("./ValueWordLen").InnerText);
                         string strCmp1 = _inFilName.SelectSingleNode("./KeyWord").InnerText;
 
                         if (inPutDelim[0] != 'N') //character delimeter must limit the input file name
@@ -989,8 +989,8 @@ namespace RunTimeDataManage
                                 if (TestSplit[i] == targetKey)
                                 {
                                     // The value after the key must start with KeyWord over
-                                    // WordLen1 characters. A key as the last token, or a shorter value, fails.
-                                    if (i != TestSplit.Length - 1 && TestSplit[i + 1].Length >= WordLen1 && TestSplit[i + 1].Substring(0,WordLen1) == strCmp1)
+                                    // ValueWordLen characters. A key as the last token, or a shorter value, fails.
+                                    if (i != TestSplit.Length - 1 && TestSplit[i + 1].Length >= ValueWordLen && TestSplit[i + 1].Substring(0,ValueWordLen) == strCmp1)
                                     {
                                         break;//the value for the target key matches
                                     }
@@ -1008,7 +1008,7 @@ namespace RunTimeDataManage
 
                             // The length check comes before Substring so a short file name fails
                             // the match instead of throwing.
-                            if (ValAt == -1 || InFileName.Length < ValAt + targetKey.Length + WordLen1 || InFileName.Substring(ValAt + targetKey.Length, WordLen1) != strCmp1)
+                            if (ValAt == -1 || InFileName.Length < ValAt + targetKey.Length + ValueWordLen || InFileName.Substring(ValAt + targetKey.Length, ValueWordLen) != strCmp1)
                                 return false;
                         }
                         break;
