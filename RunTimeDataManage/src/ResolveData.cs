@@ -464,7 +464,7 @@ namespace RunTimeDataManage
             xmlDocTmplt.Load(TmpltFilePath);
 
             // Orientation is read but not used later in this method.
-            String pos = xmlDocTmplt.SelectSingleNode("/SWDDataFormat").Attributes["Orientation"].Value;
+            String orientation = xmlDocTmplt.SelectSingleNode("/SWDDataFormat").Attributes["Orientation"].Value;
 
             XmlNodeList pagesData = xmlDocTmplt.SelectNodes("/SWDDataFormat/Page");
 
@@ -671,13 +671,13 @@ namespace RunTimeDataManage
 
             if (OutPutNameNode.SelectSingleNode("./PrefixStr") != null && OutPutNameNode.SelectSingleNode("./PrefixStr").InnerText != String.Empty)
             {
-                string tmp = OutPutNameNode.SelectSingleNode("./PrefixStr").InnerText;
+                string prefix = OutPutNameNode.SelectSingleNode("./PrefixStr").InnerText;
 
                 // A prefix containing an invalid file-name character is dropped whole rather than
                 // cleaned.
-                if (tmp.IndexOfAny(Path.GetInvalidFileNameChars()) < 0) //no illegal char in prefix
+                if (prefix.IndexOfAny(Path.GetInvalidFileNameChars()) < 0) //no illegal char in prefix
                 {
-                    res.Append(tmp);
+                    res.Append(prefix);
                     isNewName = false; // there is prefix...the output delim should be added
                 }
             }
