@@ -1085,15 +1085,15 @@ namespace RunTimeDataManage
         {
             XmlNode xmlTTmpltIDchield = xmlTmpltNode.FirstChild;
 
-            foreach (XmlNode xmlTmplt in xmlTTmpltIDchield.ChildNodes)
+            foreach (XmlNode xmlIdNode in xmlTTmpltIDchield.ChildNodes)
             {
-                switch (xmlTmplt.Attributes["IdType"].Value)
+                switch (xmlIdNode.Attributes["IdType"].Value)
                 {
                     case "FileName":
-                        if (!TemplateNodeCheckIdByFileName(xmlTmplt)) return string.Empty; //fail find template
+                        if (!TemplateNodeCheckIdByFileName(xmlIdNode)) return string.Empty; //fail find template
                         break;
                     case "InDocWord":
-                        if (!TemplateNodeCheckIdByInDocWord(xmlTmplt)) return string.Empty; //fail find template
+                        if (!TemplateNodeCheckIdByInDocWord(xmlIdNode)) return string.Empty; //fail find template
                         break;
                 }
             }
