@@ -110,7 +110,7 @@ namespace SWD_GUI
             {
                 return;
             }
-            DialogResult diRes = MessageBox.Show("Must define a field name.", "Add data field", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show("Must define a field name.", "Add data field", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             e.Cancel = true;
         }
 
