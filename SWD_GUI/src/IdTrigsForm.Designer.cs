@@ -30,7 +30,7 @@ namespace SWD_GUI
         {
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.Confirm = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.Cancelbtn = new System.Windows.Forms.Button();
             this.listBoxTrigs = new System.Windows.Forms.ListBox();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
@@ -38,7 +38,7 @@ namespace SWD_GUI
             // groupBox1
             // 
             this.groupBox1.Controls.Add(this.Confirm);
-            this.groupBox1.Controls.Add(this.button1);
+            this.groupBox1.Controls.Add(this.Cancelbtn);
             this.groupBox1.Controls.Add(this.listBoxTrigs);
             this.groupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.groupBox1.Location = new System.Drawing.Point(0, 0);
@@ -58,15 +58,15 @@ namespace SWD_GUI
             this.Confirm.UseVisualStyleBackColor = true;
             this.Confirm.Click += new System.EventHandler(this.Confirm_Click);
             // 
-            // button1
+            // Cancelbtn
             // 
-            this.button1.Location = new System.Drawing.Point(298, 287);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "Cancel";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.Cancelbtn.Location = new System.Drawing.Point(298, 287);
+            this.Cancelbtn.Name = "Cancelbtn";
+            this.Cancelbtn.Size = new System.Drawing.Size(75, 23);
+            this.Cancelbtn.TabIndex = 1;
+            this.Cancelbtn.Text = "Cancel";
+            this.Cancelbtn.UseVisualStyleBackColor = true;
+            this.Cancelbtn.Click += new System.EventHandler(this.Cancelbtn_Click);
             // 
             // listBoxTrigs
             // 
@@ -95,7 +95,7 @@ namespace SWD_GUI
         #endregion
 
         private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button Cancelbtn;
         private System.Windows.Forms.ListBox listBoxTrigs;
         private System.Windows.Forms.Button Confirm;
     }

@@ -6,7 +6,7 @@ namespace SWD_GUI
 {
     public partial class IdTrigsForm : Form
     {
-        private bool ConfirmButton = false;
+        private bool ConfirmPressed = false;
         public IdTrigsForm()
         {
             InitializeComponent();
@@ -28,7 +28,7 @@ namespace SWD_GUI
 
 
         /// <summary>
-        /// Confirm is refused until a trigger is selected. Only this path sets ConfirmButton, which
+        /// Confirm is refused until a trigger is selected. Only this path sets ConfirmPressed, which
         /// keeps the selection through FormClosing.
         /// </summary>
         private void Confirm_Click(object sender, EventArgs e)
@@ -38,11 +38,11 @@ namespace SWD_GUI
                 System.Windows.Forms.MessageBox.Show(string.Format("Please Choose Trigger First Or Press Cancel"), "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
-            ConfirmButton = true;
+            ConfirmPressed = true;
             this.Close();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void Cancelbtn_Click(object sender, EventArgs e)
         {
             listBoxTrigs.SelectedIndex = -1;
             this.Close();
@@ -64,7 +64,7 @@ namespace SWD_GUI
         /// </summary>
         private void IdTrigsForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (!ConfirmButton)
+            if (!ConfirmPressed)
             {
                 listBoxTrigs.SelectedIndex = -1;
             }
