@@ -41,7 +41,7 @@ namespace SWD_GUI
             this.listBox1 = new System.Windows.Forms.ListBox();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.PsRsmBtn = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.FinishBtn = new System.Windows.Forms.Button();
             this.ClrLgBtn = new System.Windows.Forms.Button();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.comboBox1 = new System.Windows.Forms.ComboBox();
@@ -92,7 +92,7 @@ namespace SWD_GUI
             // groupBox2
             // 
             this.groupBox2.Controls.Add(this.PsRsmBtn);
-            this.groupBox2.Controls.Add(this.button1);
+            this.groupBox2.Controls.Add(this.FinishBtn);
             this.groupBox2.Controls.Add(this.ClrLgBtn);
             this.groupBox2.Location = new System.Drawing.Point(3, 180);
             this.groupBox2.Name = "groupBox2";
@@ -111,15 +111,15 @@ namespace SWD_GUI
             this.PsRsmBtn.UseVisualStyleBackColor = true;
             this.PsRsmBtn.Click += new System.EventHandler(this.PsRsmBtn_Click);
             // 
-            // button1
+            // FinishBtn
             // 
-            this.button1.Location = new System.Drawing.Point(101, 101);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 6;
-            this.button1.Text = "Finish";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.FinishBtn.Location = new System.Drawing.Point(101, 101);
+            this.FinishBtn.Name = "FinishBtn";
+            this.FinishBtn.Size = new System.Drawing.Size(75, 23);
+            this.FinishBtn.TabIndex = 6;
+            this.FinishBtn.Text = "Finish";
+            this.FinishBtn.UseVisualStyleBackColor = true;
+            this.FinishBtn.Click += new System.EventHandler(this.FinishBtn_Click);
             // 
             // ClrLgBtn
             // 
@@ -201,7 +201,7 @@ namespace SWD_GUI
             this.checkAll.TabIndex = 5;
             this.checkAll.Text = "Check All";
             this.checkAll.UseVisualStyleBackColor = true;
-            this.checkAll.CheckedChanged += new System.EventHandler(this.checkBox5_CheckedChanged);
+            this.checkAll.CheckedChanged += new System.EventHandler(this.checkAll_CheckedChanged);
             // 
             // checkInf
             // 
@@ -263,7 +263,7 @@ namespace SWD_GUI
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.CheckBox checkAll;
         private System.Windows.Forms.ListBox listBox1;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button FinishBtn;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ComboBox comboBox1;

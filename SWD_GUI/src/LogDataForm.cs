@@ -28,7 +28,7 @@ namespace SWD_GUI
             this.comboBox1.SelectedIndex = 0; // Default
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void FinishBtn_Click(object sender, EventArgs e)
         {
             this.Close();
         }
@@ -94,7 +94,7 @@ namespace SWD_GUI
         /// while Check All is checked, so the list is rebuilt once here. Unchecking it changes
         /// nothing on its own.
         /// </summary>
-        private void checkBox5_CheckedChanged(object sender, EventArgs e)
+        private void checkAll_CheckedChanged(object sender, EventArgs e)
         {
             if ( this.checkAll.Checked )
             {
