@@ -146,7 +146,7 @@ namespace SWD_GUI
 		/// SelectionStart. Example: selecting "File" in "Example_File_Name.tiff" gives
 		/// SelectionStart 8 and length 4, which shows as Begin 9 and End 12.
 		/// </summary>
-		private void textBox1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void OrgFNameTextBoxTab1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (OrgFNameTextBoxTab1.SelectionLength > 0)
 			{
@@ -316,7 +316,7 @@ namespace SWD_GUI
 
 		}
 
-		private void button6_Click(object sender, System.EventArgs e)
+		private void AddButtonTab1_Click(object sender, System.EventArgs e)
 		{
 			if ((this.OrgFNameTextBoxTab1.SelectionLength > 0) &&
 				this.OutNameData.AddOffstWordPair(this.OrgFNameTextBoxTab1.SelectionStart, this.slctdWordTextBoxTab1.Text, ref this.errMsg))
@@ -751,7 +751,7 @@ namespace SWD_GUI
 			this.AddButtonTab1.TabIndex = 22;
 			this.AddButtonTab1.Text = "Add";
 			this.AddButtonTab1.UseVisualStyleBackColor = true;
-			this.AddButtonTab1.Click += new System.EventHandler(this.button6_Click);
+			this.AddButtonTab1.Click += new System.EventHandler(this.AddButtonTab1_Click);
 			// 
 			// remrkLblTab1
 			// 
@@ -858,7 +858,7 @@ namespace SWD_GUI
 			this.OrgFNameTextBoxTab1.Size = new System.Drawing.Size(182, 20);
 			this.OrgFNameTextBoxTab1.TabIndex = 0;
 			this.OrgFNameTextBoxTab1.Text = "Example_File_Name.tiff";
-			this.OrgFNameTextBoxTab1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.textBox1_MouseMove);
+			this.OrgFNameTextBoxTab1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.OrgFNameTextBoxTab1_MouseMove);
 			// 
 			// listBox1
 			// 
