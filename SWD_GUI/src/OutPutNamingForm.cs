@@ -14,7 +14,7 @@ namespace SWD_GUI
 	{
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.Label label8;
-		private System.Windows.Forms.TextBox textBox5;
+		private System.Windows.Forms.TextBox OutNametextBox;
 		private System.Windows.Forms.Button AddButtonTab1;
 		private System.Windows.Forms.Label remrkLblTab1;
 		private System.Windows.Forms.Label label4;
@@ -32,10 +32,10 @@ namespace SWD_GUI
 		private System.Windows.Forms.Button UpListBoxButton;
 		private System.Windows.Forms.Label label6;
 		private System.Windows.Forms.CheckBox AddCurDateTimeTab1;
-		private System.Windows.Forms.ComboBox comboBox1;
+		private System.Windows.Forms.ComboBox TmFrmtcomboBox;
 		private System.Windows.Forms.Label label7;
 		private System.Windows.Forms.Button AddTmFrmtbutton;
-		private System.Windows.Forms.ComboBox comboBox2;
+		private System.Windows.Forms.ComboBox OutDelimcomboBox;
 		private System.Windows.Forms.Label label9;
 		private System.Windows.Forms.Button RmvListBoxButton;
 		private System.Windows.Forms.GroupBox groupBox3;
@@ -100,9 +100,9 @@ namespace SWD_GUI
 
 			// Items are added in the same order as timeFormat, so a combo index is also an index
 			// into timeFormat; AddTmFrmtbutton_Click depends on this.
-			comboBox1.Items.AddRange(new object[] {curTime.ToString(timeFormat[0]), curTime.ToString(timeFormat[1])}); 
+			TmFrmtcomboBox.Items.AddRange(new object[] {curTime.ToString(timeFormat[0]), curTime.ToString(timeFormat[1])}); 
 
-			OrgFNameTextBoxTab2.Text = textBox5.Text = listBox1.Text = "";
+			OrgFNameTextBoxTab2.Text = OutNametextBox.Text = listBox1.Text = "";
 			remrkLblTab2.Text = "";
 
 		}
@@ -124,9 +124,9 @@ namespace SWD_GUI
 				"yyMMddHHmmss"
 			};
 			
-			comboBox1.Items.AddRange(new object[] { curTime.ToString(timeFormat[0]), curTime.ToString(timeFormat[1]) }); 
+			TmFrmtcomboBox.Items.AddRange(new object[] { curTime.ToString(timeFormat[0]), curTime.ToString(timeFormat[1]) }); 
 			OrgFNameTextBoxTab2.Text = OrgFNameTextBoxTab1.Text = InOutNameData.InputFileName;
-			textBox5.Text = "";
+			OutNametextBox.Text = "";
 			remrkLblTab2.Text = "";
 
 			// The dialog edits a copy. The caller's pattern changes only through
@@ -135,7 +135,7 @@ namespace SWD_GUI
 			this.OutNameData = new OutFileNamePtrn(this.OutNameDataOrg);
 
 			DelimcomboBoxTab2.Text = this.OutNameData.InputNameDelim;
-			comboBox2.Text = this.OutNameData.OutputNameDelim;
+			OutDelimcomboBox.Text = this.OutNameData.OutputNameDelim;
 
 			// This fills the list and the preview from the copied pattern's existing items.
 			UpdateListBoxView();
@@ -185,19 +185,19 @@ namespace SWD_GUI
 		/// </summary>
 		private void formatOutResaultString()
 		{
-			StringBuilder seprt = new StringBuilder(this.comboBox2.Text);
+			StringBuilder seprt = new StringBuilder(this.OutDelimcomboBox.Text);
 
 			// "None" is a display choice in the combo and stands for an empty delimiter.
 			if (seprt.ToString() == "None")
 				seprt = new StringBuilder("");
 		
-			textBox5.Text = string.Empty;			
+			OutNametextBox.Text = string.Empty;			
 
 			if (OutNameData.OutputNamePrefix != string.Empty)
 			{
-				textBox5.Text = OutNameData.OutputNamePrefix;
+				OutNametextBox.Text = OutNameData.OutputNamePrefix;
 				if (this.listBox1.Items.Count > 0)
-					this.textBox5.Text += seprt;
+					this.OutNametextBox.Text += seprt;
 			}
 
 			int itemNum = 0;
@@ -206,18 +206,18 @@ namespace SWD_GUI
 				// Only the text before " ,(" is used. This matches the "value ,(description)"
 				// layout built in UpdateListBoxView, so "File ,(Word Offset 8)" contributes
 				// "File", and a time item, which has no description, is used whole.
-				textBox5.Text += item.Split(new string[] { " ,(" }, StringSplitOptions.None)[0].Trim();
+				OutNametextBox.Text += item.Split(new string[] { " ,(" }, StringSplitOptions.None)[0].Trim();
 				if (++itemNum != this.listBox1.Items.Count)
 				{
-					this.textBox5.Text += seprt;
+					this.OutNametextBox.Text += seprt;
 				}
 			}
 
 			if (OutNameData.OutputNameSuffix != string.Empty)
 			{
-				if (this.textBox5.Text != string.Empty)
-					this.textBox5.Text += seprt;
-				textBox5.Text += OutNameData.OutputNameSuffix;
+				if (this.OutNametextBox.Text != string.Empty)
+					this.OutNametextBox.Text += seprt;
+				OutNametextBox.Text += OutNameData.OutputNameSuffix;
 			}
 		}
 
@@ -289,15 +289,15 @@ namespace SWD_GUI
 		{
 			if (AddCurDateTimeTab1.Checked)
 			{
-				comboBox1.Enabled = true;
+				TmFrmtcomboBox.Enabled = true;
 				AddTmFrmtbutton.Enabled = true;
 				label7.Enabled = true;
-				comboBox1.Text = "MMM ddd d HH:mm yyy";
+				TmFrmtcomboBox.Text = "MMM ddd d HH:mm yyy";
 			}
 			else
 			{
-				comboBox1.Text = "";
-				comboBox1.Enabled = false;
+				TmFrmtcomboBox.Text = "";
+				TmFrmtcomboBox.Enabled = false;
 				AddTmFrmtbutton.Enabled = false;
 				label7.Enabled = false;
 			}
@@ -307,9 +307,9 @@ namespace SWD_GUI
 		{
 			// A DropDownList combo has index -1 until the user picks an entry, and -1 cannot index
 			// timeFormat.
-			if (comboBox1.Enabled == true && comboBox1.SelectedIndex != -1)
+			if (TmFrmtcomboBox.Enabled == true && TmFrmtcomboBox.SelectedIndex != -1)
 			{
-					OutNameData.AddTimeFormatToList(this.timeFormat[this.comboBox1.SelectedIndex]);
+					OutNameData.AddTimeFormatToList(this.timeFormat[this.TmFrmtcomboBox.SelectedIndex]);
 					this.ApplyButton.Enabled = true;
 					UpdateListBoxView();
 			}
@@ -354,9 +354,9 @@ namespace SWD_GUI
 
 		}
 
-		private void comboBox2_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void OutDelimcomboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (OutNameData.OutFileNameSetDelim(this.comboBox2.Text, ref this.errMsg))
+			if (OutNameData.OutFileNameSetDelim(this.OutDelimcomboBox.Text, ref this.errMsg))
 			{
 				this.formatOutResaultString();
 				this.ApplyButton.Enabled = true;
@@ -627,7 +627,7 @@ namespace SWD_GUI
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.AddPreSufButtonTab1 = new System.Windows.Forms.Button();
 			this.label8 = new System.Windows.Forms.Label();
-			this.textBox5 = new System.Windows.Forms.TextBox();
+			this.OutNametextBox = new System.Windows.Forms.TextBox();
 			this.AddButtonTab1 = new System.Windows.Forms.Button();
 			this.remrkLblTab1 = new System.Windows.Forms.Label();
 			this.label4 = new System.Windows.Forms.Label();
@@ -645,10 +645,10 @@ namespace SWD_GUI
 			this.UpListBoxButton = new System.Windows.Forms.Button();
 			this.label6 = new System.Windows.Forms.Label();
 			this.AddCurDateTimeTab1 = new System.Windows.Forms.CheckBox();
-			this.comboBox1 = new System.Windows.Forms.ComboBox();
+			this.TmFrmtcomboBox = new System.Windows.Forms.ComboBox();
 			this.label7 = new System.Windows.Forms.Label();
 			this.AddTmFrmtbutton = new System.Windows.Forms.Button();
-			this.comboBox2 = new System.Windows.Forms.ComboBox();
+			this.OutDelimcomboBox = new System.Windows.Forms.ComboBox();
 			this.label9 = new System.Windows.Forms.Label();
 			this.RmvListBoxButton = new System.Windows.Forms.Button();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
@@ -697,7 +697,7 @@ namespace SWD_GUI
 			// 
 			this.groupBox1.Controls.Add(this.AddPreSufButtonTab1);
 			this.groupBox1.Controls.Add(this.label8);
-			this.groupBox1.Controls.Add(this.textBox5);
+			this.groupBox1.Controls.Add(this.OutNametextBox);
 			this.groupBox1.Controls.Add(this.AddButtonTab1);
 			this.groupBox1.Controls.Add(this.remrkLblTab1);
 			this.groupBox1.Controls.Add(this.label4);
@@ -732,15 +732,15 @@ namespace SWD_GUI
 			this.label8.TabIndex = 24;
 			this.label8.Text = "Out format";
 			// 
-			// textBox5
+			// OutNametextBox
 			// 
-			this.textBox5.BackColor = System.Drawing.Color.White;
-			this.textBox5.Location = new System.Drawing.Point(72, 155);
-			this.textBox5.Name = "textBox5";
-			this.textBox5.ReadOnly = true;
-			this.textBox5.Size = new System.Drawing.Size(239, 20);
-			this.textBox5.TabIndex = 23;
-			this.textBox5.Text = "ExampleWord1NameIWord2";
+			this.OutNametextBox.BackColor = System.Drawing.Color.White;
+			this.OutNametextBox.Location = new System.Drawing.Point(72, 155);
+			this.OutNametextBox.Name = "OutNametextBox";
+			this.OutNametextBox.ReadOnly = true;
+			this.OutNametextBox.Size = new System.Drawing.Size(239, 20);
+			this.OutNametextBox.TabIndex = 23;
+			this.OutNametextBox.Text = "ExampleWord1NameIWord2";
 			// 
 			// AddButtonTab1
 			// 
@@ -917,16 +917,16 @@ namespace SWD_GUI
 			this.AddCurDateTimeTab1.UseVisualStyleBackColor = true;
 			this.AddCurDateTimeTab1.CheckedChanged += new System.EventHandler(this.AddCurDateTime_CheckedChanged);
 			// 
-			// comboBox1
+			// TmFrmtcomboBox
 			// 
-			this.comboBox1.AllowDrop = true;
-			this.comboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox1.Enabled = false;
-			this.comboBox1.FormattingEnabled = true;
-			this.comboBox1.Location = new System.Drawing.Point(263, 271);
-			this.comboBox1.Name = "comboBox1";
-			this.comboBox1.Size = new System.Drawing.Size(125, 21);
-			this.comboBox1.TabIndex = 20;
+			this.TmFrmtcomboBox.AllowDrop = true;
+			this.TmFrmtcomboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.TmFrmtcomboBox.Enabled = false;
+			this.TmFrmtcomboBox.FormattingEnabled = true;
+			this.TmFrmtcomboBox.Location = new System.Drawing.Point(263, 271);
+			this.TmFrmtcomboBox.Name = "TmFrmtcomboBox";
+			this.TmFrmtcomboBox.Size = new System.Drawing.Size(125, 21);
+			this.TmFrmtcomboBox.TabIndex = 20;
 			// 
 			// label7
 			// 
@@ -949,20 +949,20 @@ namespace SWD_GUI
 			this.AddTmFrmtbutton.UseVisualStyleBackColor = true;
 			this.AddTmFrmtbutton.Click += new System.EventHandler(this.AddTmFrmtbutton_Click);
 			// 
-			// comboBox2
+			// OutDelimcomboBox
 			// 
-			this.comboBox2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox2.FormattingEnabled = true;
-			this.comboBox2.Items.AddRange(new object[] {
+			this.OutDelimcomboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.OutDelimcomboBox.FormattingEnabled = true;
+			this.OutDelimcomboBox.Items.AddRange(new object[] {
             "None",
             "_",
             "-",
             "."});
-			this.comboBox2.Location = new System.Drawing.Point(89, 264);
-			this.comboBox2.Name = "comboBox2";
-			this.comboBox2.Size = new System.Drawing.Size(53, 21);
-			this.comboBox2.TabIndex = 22;
-			this.comboBox2.SelectedIndexChanged += new System.EventHandler(this.comboBox2_SelectedIndexChanged);
+			this.OutDelimcomboBox.Location = new System.Drawing.Point(89, 264);
+			this.OutDelimcomboBox.Name = "OutDelimcomboBox";
+			this.OutDelimcomboBox.Size = new System.Drawing.Size(53, 21);
+			this.OutDelimcomboBox.TabIndex = 22;
+			this.OutDelimcomboBox.SelectedIndexChanged += new System.EventHandler(this.OutDelimcomboBox_SelectedIndexChanged);
 			// 
 			// label9
 			// 
@@ -988,10 +988,10 @@ namespace SWD_GUI
 			this.groupBox3.AccessibleDescription = "";
 			this.groupBox3.Controls.Add(this.RmvListBoxButton);
 			this.groupBox3.Controls.Add(this.label9);
-			this.groupBox3.Controls.Add(this.comboBox2);
+			this.groupBox3.Controls.Add(this.OutDelimcomboBox);
 			this.groupBox3.Controls.Add(this.AddTmFrmtbutton);
 			this.groupBox3.Controls.Add(this.label7);
-			this.groupBox3.Controls.Add(this.comboBox1);
+			this.groupBox3.Controls.Add(this.TmFrmtcomboBox);
 			this.groupBox3.Controls.Add(this.AddCurDateTimeTab1);
 			this.groupBox3.Controls.Add(this.label6);
 			this.groupBox3.Controls.Add(this.UpListBoxButton);

@@ -69,11 +69,11 @@ namespace SWD.Tests
             using (OutPutNamingForm form = new OutPutNamingForm(ref namePtrn))
             {
                 Support.Private<CheckBox>(form, "AddCurDateTimeTab1").Checked = true;
-                Support.Private<ComboBox>(form, "comboBox1").SelectedIndex = 0;
+                Support.Private<ComboBox>(form, "TmFrmtcomboBox").SelectedIndex = 0;
                 Support.Invoke(form, "AddTmFrmtbutton_Click");
                 // The long date, e.g. "Sunday, 13 December 2026": the commas belong to the item.
                 string item = (string)Support.Private<ListBox>(form, "listBox1").Items[0];
-                Assert.Equal(item, Support.Private<TextBox>(form, "textBox5").Text);
+                Assert.Equal(item, Support.Private<TextBox>(form, "OutNametextBox").Text);
             }
         }
     }
