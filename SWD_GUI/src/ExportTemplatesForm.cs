@@ -29,7 +29,6 @@ namespace SWD_GUI
             int taskOrderStrwt;
             System.Drawing.Graphics graphics = dataGridView1.CreateGraphics();
             int defaultStrwt;
-            int parameterStrwt;
             defaultStrwt = System.Convert.ToInt32(Math.Ceiling(graphics.MeasureString(" ", dataGridView1.Font).Width));
 
             for (int i = 0; i < NoOfRows; i++)
@@ -41,8 +40,7 @@ namespace SWD_GUI
                     GreatestChrCnt = taskOrderStrwt;
             }
             graphics.Dispose();
-            parameterStrwt = GreatestChrCnt + defaultStrwt;
-            return (parameterStrwt);
+            return GreatestChrCnt + defaultStrwt;
         }
 
         // Constructor with working folder path and list of templates already exported before.
