@@ -23,10 +23,10 @@ namespace SWD_GUI
         /// </summary>
         private int LongestField(string ColumnName)
         {
-            int GreatestChrCnt = 0;
+            int greatestStrwt = 0;
             int NoOfRows = dataGridView1.Rows.Count;
             string TmpData = "";
-            int taskOrderStrwt;
+            int cellStrwt;
             System.Drawing.Graphics graphics = dataGridView1.CreateGraphics();
             int defaultStrwt;
             defaultStrwt = System.Convert.ToInt32(Math.Ceiling(graphics.MeasureString(" ", dataGridView1.Font).Width));
@@ -35,12 +35,12 @@ namespace SWD_GUI
             {
                 // The cast assumes every cell in the column holds a string or null.
                 TmpData = (string)dataGridView1[ColumnName, i].Value;
-                taskOrderStrwt = System.Convert.ToInt32(Math.Ceiling(graphics.MeasureString(TmpData, dataGridView1.Font).Width));
-                if (taskOrderStrwt > GreatestChrCnt)
-                    GreatestChrCnt = taskOrderStrwt;
+                cellStrwt = System.Convert.ToInt32(Math.Ceiling(graphics.MeasureString(TmpData, dataGridView1.Font).Width));
+                if (cellStrwt > greatestStrwt)
+                    greatestStrwt = cellStrwt;
             }
             graphics.Dispose();
-            return GreatestChrCnt + defaultStrwt;
+            return greatestStrwt + defaultStrwt;
         }
 
         // Constructor with working folder path and list of templates already exported before.
