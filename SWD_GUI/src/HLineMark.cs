@@ -322,7 +322,7 @@ namespace SWD_GUI
         }
 
         // To check line1 joint to line2
-        internal bool IsLineDisJoint(HLineMark LinePred)
+        internal bool IsLineOverlap(HLineMark LinePred)
         {
             if (yAbs == LinePred.yAbs)
             {

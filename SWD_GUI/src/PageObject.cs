@@ -56,7 +56,7 @@ namespace SWD_GUI
         /// The caller reads true as a collision. A full cross overlap, with no corner inside either
         /// rectangle, returns false.
         /// </summary>
-        public static bool isRectToRectDisJoint(AreaMark ListMArkElm)
+        public static bool isRectToRectOverlap(AreaMark ListMArkElm)
         {
             int menT = 0, menL = 0, menR = 0, menB = 0;
 
@@ -72,7 +72,7 @@ namespace SWD_GUI
         /// Checks the line in the static LinePred against a list mark. The line counts as hitting
         /// the box when its Y lies within the box and its X span enters or covers the box.
         /// </summary>
-        public static bool isRectToLineDisJoint(HLineMark ListLineElm)
+        public static bool isRectToLineOverlap(HLineMark ListLineElm)
         {
 
             int menT = 0, menL = 0, menR = 0, menB = 0;
@@ -89,16 +89,16 @@ namespace SWD_GUI
             return false;
         }
 
-        public static bool isLineToLineDisJoint(HLineMark ListLineElm)
+        public static bool isLineToLineOverlap(HLineMark ListLineElm)
         {
 
-            return ListLineElm.IsLineDisJoint(LinePred);
+            return ListLineElm.IsLineOverlap(LinePred);
         }
         /// <summary>
-        /// Mirror of isRectToLineDisJoint, with the roles of line and box swapped. It is true when
+        /// Mirror of isRectToLineOverlap, with the roles of line and box swapped. It is true when
         /// the static LinePred line crosses the mark from the list.
         /// </summary>
-        public static bool isLineToRectDisJoint(AreaMark ListMArkElm)
+        public static bool isLineToRectOverlap(AreaMark ListMArkElm)
         {
             int menT = 0, menL = 0, menR = 0, menB = 0;
 
@@ -511,16 +511,16 @@ namespace SWD_GUI
         {
             if (rectMarkIndex == -1)
                 return (true);
-            // MarkPred must hold the candidate before the searches, because isRectToRectDisJoint
-            // and isRectToLineDisJoint read it.
+            // MarkPred must hold the candidate before the searches, because isRectToRectOverlap
+            // and isRectToLineOverlap read it.
             MarkPred.UpDateMarkData(inMark);
-            if (rectMarks.FindIndex(0, rectMarkIndex, isRectToRectDisJoint) != -1)
+            if (rectMarks.FindIndex(0, rectMarkIndex, isRectToRectOverlap) != -1)
                 return (false);
             // The count covers the rest of the list. For example, with 5 marks and the index at 1,
             // it checks indices 2..4.
-            if (rectMarks.FindIndex(rectMarkIndex + 1, rectMarks.Count - rectMarkIndex - 1, isRectToRectDisJoint) != -1)
+            if (rectMarks.FindIndex(rectMarkIndex + 1, rectMarks.Count - rectMarkIndex - 1, isRectToRectOverlap) != -1)
                 return (false);
-            if (sigLines.FindIndex(isRectToLineDisJoint) != -1)
+            if (sigLines.FindIndex(isRectToLineOverlap) != -1)
                 return (false);
             return (true);
         }
@@ -528,14 +528,14 @@ namespace SWD_GUI
         {
             if (sigLineIndex == -1)
                 return (true);
-            // LinePred must hold the candidate first, because isLineToLineDisJoint and
-            // isLineToRectDisJoint read it.
+            // LinePred must hold the candidate first, because isLineToLineOverlap and
+            // isLineToRectOverlap read it.
             LinePred.UpDateLineData(SigLine);
-            if (sigLines.FindIndex(0, sigLineIndex, isLineToLineDisJoint) != -1)
+            if (sigLines.FindIndex(0, sigLineIndex, isLineToLineOverlap) != -1)
                 return (false);
-            if (sigLines.FindIndex(sigLineIndex + 1, sigLines.Count - sigLineIndex - 1, isLineToLineDisJoint) != -1)
+            if (sigLines.FindIndex(sigLineIndex + 1, sigLines.Count - sigLineIndex - 1, isLineToLineOverlap) != -1)
                 return (false);
-            if (rectMarks.FindIndex(isLineToRectDisJoint) != -1)
+            if (rectMarks.FindIndex(isLineToRectOverlap) != -1)
                 return (false);
 
             return (true);
