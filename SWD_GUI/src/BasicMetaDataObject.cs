@@ -95,7 +95,7 @@ namespace SWD_GUI
         /// Returns true when the query rectangle is illegal against Elm. All the intersection cases
         /// apply whatever the types; only full nesting needs a matching type.
         /// </summary>
-        static public bool IsLegalAreaMarkPlacePredicate(BasicMetaDataObject Elm)
+        static public bool IsIllegalAreaMarkPlacePredicate(BasicMetaDataObject Elm)
         {
             // This function checks whether a given beginning and end rectangle (in the method access credentials) 
             // is legal, i.e, it doesn't trivially intersect with any other preexisting rectangular object (not only

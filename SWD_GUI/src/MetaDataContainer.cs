@@ -53,8 +53,8 @@ namespace SWD_GUI
             BasicMetaDataObject.setPredicateParams(xMin, yMin, xMax, yMax, type);
             // Both lists are searched, so a new mark is refused if it hits a trigger or an id of
             // any type.
-            if ((Trigs.FindIndex(BasicMetaDataObject.IsLegalAreaMarkPlacePredicate) != -1) ||
-                (Ids.FindIndex(BasicMetaDataObject.IsLegalAreaMarkPlacePredicate) != -1))
+            if ((Trigs.FindIndex(BasicMetaDataObject.IsIllegalAreaMarkPlacePredicate) != -1) ||
+                (Ids.FindIndex(BasicMetaDataObject.IsIllegalAreaMarkPlacePredicate) != -1))
                 return true;
             return false;
         }
