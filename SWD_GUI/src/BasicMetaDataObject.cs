@@ -46,7 +46,7 @@ namespace SWD_GUI
         {
             isTxtNumeric = inIsNumeric;
         }
-        public void SetType(MetaDataType inType)
+        public void SetPredicateType(MetaDataType inType)
         {
             // This writes the shared predicate type, not this object's Type; SetDataType changes
             // the object's own type.
