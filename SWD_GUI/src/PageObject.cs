@@ -58,13 +58,13 @@ namespace SWD_GUI
         /// </summary>
         public static bool isRectToRectOverlap(AreaMark ListMArkElm)
         {
-            int menT = 0, menL = 0, menR = 0, menB = 0;
+            int xMin = 0, yMin = 0, xMax = 0, yMax = 0;
 
-            ListMArkElm.GetRectCoards(100, ref menT, ref menL, ref menR, ref menB);
-            if (MarkPred.isInMark(menT, menL) || MarkPred.isInMark(menR, menB) || MarkPred.isInMark(menT, menB) || MarkPred.isInMark(menR, menL))
+            ListMArkElm.GetRectCoards(100, ref xMin, ref yMin, ref xMax, ref yMax);
+            if (MarkPred.isInMark(xMin, yMin) || MarkPred.isInMark(xMax, yMax) || MarkPred.isInMark(xMin, yMax) || MarkPred.isInMark(xMax, yMin))
                 return true;
-            MarkPred.GetRectCoards(100, ref menT, ref menL, ref menR, ref menB);
-            if (ListMArkElm.isInMark(menT, menL) || ListMArkElm.isInMark(menR, menB) || ListMArkElm.isInMark(menT, menB) || ListMArkElm.isInMark(menR, menL))
+            MarkPred.GetRectCoards(100, ref xMin, ref yMin, ref xMax, ref yMax);
+            if (ListMArkElm.isInMark(xMin, yMin) || ListMArkElm.isInMark(xMax, yMax) || ListMArkElm.isInMark(xMin, yMax) || ListMArkElm.isInMark(xMax, yMin))
                 return true;
             return false;
         }
@@ -75,15 +75,15 @@ namespace SWD_GUI
         public static bool isRectToLineOverlap(HLineMark ListLineElm)
         {
 
-            int menT = 0, menL = 0, menR = 0, menB = 0;
+            int xMin = 0, yMin = 0, xMax = 0, yMax = 0;
             Point LeftP = ListLineElm.getLineCoardsLeft(100);
             Point RightP = ListLineElm.getLineCoardsRight(100);
-            MarkPred.GetRectCoards(100, ref menT, ref menL, ref menR, ref menB);
+            MarkPred.GetRectCoards(100, ref xMin, ref yMin, ref xMax, ref yMax);
 
             // Only the left point's Y is tested, so the line is treated as horizontal.
-            if (menL <= LeftP.Y && LeftP.Y <= menB)   // line in "Y Range" of mark box
+            if (yMin <= LeftP.Y && LeftP.Y <= yMax)   // line in "Y Range" of mark box
             {
-                if ((menT <= LeftP.X && LeftP.X <= menR) || (menT <= RightP.X && RightP.X <= menR) || (LeftP.X <= menT && menR <= RightP.X))
+                if ((xMin <= LeftP.X && LeftP.X <= xMax) || (xMin <= RightP.X && RightP.X <= xMax) || (LeftP.X <= xMin && xMax <= RightP.X))
                     return true;
             }
             return false;
@@ -100,16 +100,16 @@ namespace SWD_GUI
         /// </summary>
         public static bool isLineToRectOverlap(AreaMark ListMArkElm)
         {
-            int menT = 0, menL = 0, menR = 0, menB = 0;
+            int xMin = 0, yMin = 0, xMax = 0, yMax = 0;
 
             Point LeftP = LinePred.getLineCoardsLeft(100);
             Point RightP = LinePred.getLineCoardsRight(100);
 
-            ListMArkElm.GetRectCoards(100, ref menT, ref menL, ref menR, ref menB);
+            ListMArkElm.GetRectCoards(100, ref xMin, ref yMin, ref xMax, ref yMax);
 
-            if (menL <= LeftP.Y && LeftP.Y <= menB)   // line in "Y Range" of mark box
+            if (yMin <= LeftP.Y && LeftP.Y <= yMax)   // line in "Y Range" of mark box
             {
-                if ((menT <= LeftP.X && LeftP.X <= menR) || (menT <= RightP.X && RightP.X <= menR) || (LeftP.X <= menT && menR <= RightP.X))
+                if ((xMin <= LeftP.X && LeftP.X <= xMax) || (xMin <= RightP.X && RightP.X <= xMax) || (LeftP.X <= xMin && xMax <= RightP.X))
                     return true;
             }
             return false;
@@ -453,26 +453,26 @@ namespace SWD_GUI
         {
             int leftTxL = -1, leftTyL = -1, leftBxL = -1, leftByL = -1;
             int leftTxR = -1, leftTyR = -1, leftBxR = -1, leftByR = -1;
-            int isTypeDiff;
+            int order;
 
             areaL.GetRectCoards(100, ref leftTxL, ref leftTyL, ref leftBxL, ref leftByL);
             areaR.GetRectCoards(100, ref leftTxR, ref leftTyR, ref leftBxR, ref leftByR);
 
-            isTypeDiff = leftTxL.CompareTo(leftTxR);
-            if (isTypeDiff != 0)
-                return isTypeDiff;
+            order = leftTxL.CompareTo(leftTxR);
+            if (order != 0)
+                return order;
 
-            isTypeDiff = leftTyL.CompareTo(leftTyR);
-            if (isTypeDiff != 0)
-                return isTypeDiff;
+            order = leftTyL.CompareTo(leftTyR);
+            if (order != 0)
+                return order;
 
-            isTypeDiff = leftBxL.CompareTo(leftBxR);
-            if (isTypeDiff != 0)
-                return isTypeDiff;
+            order = leftBxL.CompareTo(leftBxR);
+            if (order != 0)
+                return order;
 
-            isTypeDiff = leftByL.CompareTo(leftByR);
-            if (isTypeDiff != 0)
-                return isTypeDiff;
+            order = leftByL.CompareTo(leftByR);
+            if (order != 0)
+                return order;
 
             if (areaL.AreaType > areaR.AreaType)
                 return (-1);
