@@ -1120,7 +1120,7 @@ namespace SWD_GUI
             // exporting ids: datafield, docid, outputfilenamefield
             xmlWriter.WriteStartElement("Ids");
             // True when the linked trigger's back index names this id, written as IsGlplTrig.
-            bool isTrigAttached;
+            bool isGlplTrig;
             {
                 bool isOcrOrOutType;
                 // i follows the position in Ids for every entry, including types not written, so
@@ -1169,7 +1169,7 @@ namespace SWD_GUI
                         if (obj.GetIndex() != -1)
                         {
                             // This is the GLPL test: the trigger points back to exactly this id.
-                            isTrigAttached = (Trigs[obj.GetIndex()].GetIndex() == i);
+                            isGlplTrig = (Trigs[obj.GetIndex()].GetIndex() == i);
                             Trigs[obj.GetIndex()].GetCoards(ref minTrigX, ref minTrigY,
                                                        ref maxTrigX, ref maxTrigY);
 
@@ -1182,7 +1182,7 @@ namespace SWD_GUI
                             xmlWriter.WriteElementString("YmaxTrig",
                                                         maxTrigY.ToString());
 
-                            xmlWriter.WriteElementString("IsGlplTrig", isTrigAttached.ToString());
+                            xmlWriter.WriteElementString("IsGlplTrig", isGlplTrig.ToString());
 
                         }
                         // This closes the element opened in the switch. It is reached only when
