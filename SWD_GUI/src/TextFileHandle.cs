@@ -87,8 +87,8 @@ namespace SWD_GUI
                             // repeat after a different point is counted again.
                             if (oldx != x || oldy != y)
                             {
-                                string SpaceChar = "\"";
-                                char[] dem = SpaceChar.ToCharArray();
+                                string QuoteChar = "\"";
+                                char[] dem = QuoteChar.ToCharArray();
                                 // The text is taken as the first double-quoted part of the line. A
                                 // line without a quote would throw IndexOutOfRange.
                                 sArray = line.Split(dem);
