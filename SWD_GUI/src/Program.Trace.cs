@@ -14,8 +14,8 @@ namespace SWD_GUI
         [Conditional("TRACE")]
         public static void DebugPrintTrace(string message)
         {
-            System.Diagnostics.StackTrace triceFunc = new System.Diagnostics.StackTrace(true);
-            System.Diagnostics.StackFrame frame = triceFunc.GetFrame(1);
+            System.Diagnostics.StackTrace stackTrace = new System.Diagnostics.StackTrace(true);
+            System.Diagnostics.StackFrame frame = stackTrace.GetFrame(1);
             System.Diagnostics.Trace.WriteLine("SWD: " + frame.GetMethod().Name + ", "
                + message + " @" + frame.GetFileLineNumber());
         }
