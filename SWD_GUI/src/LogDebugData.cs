@@ -45,7 +45,6 @@ namespace SWD_GUI
             if (maxNumberOfEntry <= 0)
                 return;
 
-            String logLevelStr;                
             String logDtStr;
             String logStampStr;
 
