@@ -405,8 +405,7 @@ namespace SWD_GUI
             // check If not key-value pair is in adjacent !!! - delimiter is NOT a gap !!! 
             if (inputNameDelim != "None")
             {
-                char c = inputFileName[KeyActOffstEnd + 1];
-                string delimPlace = "" + c;
+                string delimPlace = inputFileName[KeyActOffstEnd + 1].ToString();
                 if (delimPlace != inputNameDelim)
                 {
                     errMsg = string.Format(" Delimiter \"{0}\" must devide between \"{1}\" word and \"{2}\"", inputNameDelim, InKey, InVal);
