@@ -110,7 +110,7 @@ namespace SWD_GUI
             else
                 return new Point(((xMaxAbs - 20) * imagePer) / 100, ((yMinAbs + yMaxAbs) * imagePer / 2) / 100);
         }
-        private const int horzedge = 6;               // limit of mouse resize area
+        private const int resizeMargin = 6;               // limit of mouse resize area
 
         /// <summary>
         /// Each corner is scaled on its own before width is taken. For example, x 3..8 at 50 gives
@@ -164,19 +164,19 @@ namespace SWD_GUI
                 return false;
         }
         /// <summary>
-        /// Hits within horzedge on either side of the bottom edge, and only over the half-open x
+        /// Hits within resizeMargin on either side of the bottom edge, and only over the half-open x
         /// range.
         /// </summary>
         public bool isOnBottomEdgeMark(int x, int y)
         {
-            if (xMinAbs <= x && x < xMaxAbs && Math.Abs(yMaxAbs - y) <= horzedge)
+            if (xMinAbs <= x && x < xMaxAbs && Math.Abs(yMaxAbs - y) <= resizeMargin)
                 return true;
             else
                 return false;
         }
         public bool isOnRightEdgeMark(int x, int y)
         {
-            if (yMinAbs <= y && y < yMaxAbs && Math.Abs(xMaxAbs - x) <= horzedge)
+            if (yMinAbs <= y && y < yMaxAbs && Math.Abs(xMaxAbs - x) <= resizeMargin)
                 return true;
             else
                 return false;
