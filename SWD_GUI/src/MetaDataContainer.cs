@@ -63,7 +63,7 @@ namespace SWD_GUI
 
         // private add id method
         // called from publirc methods
-        private bool AddId(int xMin, int yMin, int xMax, int yMax, string str,
+        private bool AddId(int xMin, int yMin, int xMax, int yMax, string text,
                            MetaDataType type)
         {
             // The mark is refused, and nothing is added, if it hits any existing trigger or id.
@@ -72,7 +72,7 @@ namespace SWD_GUI
 
             BasicMetaDataObject basiData;
             // create the new data reader object
-            basiData = new BasicMetaDataObject(xMin, yMin, xMax, yMax, str, type);
+            basiData = new BasicMetaDataObject(xMin, yMin, xMax, yMax, text, type);
             Ids.Add(basiData);
             return true;
         }
@@ -80,7 +80,7 @@ namespace SWD_GUI
         // add trig methodc called from paint wrk manager
         // also called from Add trig method
         // trig text is unset
-        public bool AddTrigger(int xMin, int yMin, int xMax, int yMax, string str)
+        public bool AddTrigger(int xMin, int yMin, int xMax, int yMax, string text)
         {
             // A trigger is refused if it hits any existing mark, the same rule that applies to
             // ids.
@@ -88,7 +88,7 @@ namespace SWD_GUI
                 return false;
             //create the new mark object
             BasicMetaDataObject trigObj = new BasicMetaDataObject
-                (xMin, yMin, xMax, yMax, str, MetaDataType.Trigger);
+                (xMin, yMin, xMax, yMax, text, MetaDataType.Trigger);
             Trigs.Add(trigObj);
             return true;
         }
@@ -436,7 +436,7 @@ namespace SWD_GUI
             }
         }
 
-        private bool AddDataORG(int xMin, int yMin, int xMax, int yMax, string str,
+        private bool AddDataORG(int xMin, int yMin, int xMax, int yMax, string text,
                            MetaDataType type)
         {
             if (checkIfOverlapped(xMin, yMin, xMax, yMax, type))
@@ -444,7 +444,7 @@ namespace SWD_GUI
 
             BasicMetaDataObject basiData;
             // create the new data reader object
-            basiData = new BasicMetaDataObject(xMin, yMin, xMax, yMax, str, type);
+            basiData = new BasicMetaDataObject(xMin, yMin, xMax, yMax, text, type);
             // Triggers and ids go to separate lists. Every type other than Trigger goes to Ids.
             if (type == MetaDataType.Trigger)
                 Trigs.Add(basiData);
@@ -457,7 +457,7 @@ namespace SWD_GUI
         // return false if two areas are overlapped 
         // adds meta data object to MetaData container
         public bool AddData(ref int xMin, ref int yMin, ref int xMax, ref int yMax,
-                            string str, MetaDataType type)
+                            string text, MetaDataType type)
         {
             // Loaded areas follow the same overlap rule as hand-drawn ones, so a file holding
             // overlapping marks loads only the first of them.
@@ -466,7 +466,7 @@ namespace SWD_GUI
 
             BasicMetaDataObject basiData;
             // create the new data reader object
-            basiData = new BasicMetaDataObject(xMin, yMin, xMax, yMax, str, type);
+            basiData = new BasicMetaDataObject(xMin, yMin, xMax, yMax, text, type);
             // The type decides the list. Because links are positions, the load order sets the
             // indices.
             if (type == MetaDataType.Trigger)

@@ -317,7 +317,7 @@ namespace SWD_GUI
         /// values before a copy is stored, which keeps the list and the container on identical
         /// keys.
         /// </summary>
-        public bool AddMark(ref AreaMark areaMark, string str, MetaDataType type)
+        public bool AddMark(ref AreaMark areaMark, string text, MetaDataType type)
         {
             int xMin = 0;
             int yMin = 0;
@@ -325,7 +325,7 @@ namespace SWD_GUI
             int yMax = 0;
             areaMark.GetRectCoards(100, ref xMin, ref yMin, ref xMax, ref yMax);
 
-            if (!MetaDatCont.AddData(ref xMin, ref yMin, ref xMax, ref yMax, str, type))
+            if (!MetaDatCont.AddData(ref xMin, ref yMin, ref xMax, ref yMax, text, type))
                 return false;
 
             areaMark.setRect(xMin, yMin, xMax, yMax);
