@@ -75,6 +75,15 @@ namespace SWD_GUI
         public static extern int vpsGetSignWizToFileV(StringBuilder inFileName, StringBuilder outFileName, StringBuilder errOutBaff, Int32 errOutBaffLen);
         //===============================================>
 
+        /// <summary>
+        /// The inbox's folders after its root, without a trailing separator; a folder derived from
+        /// the inbox is built from its root through all but the last of them.
+        /// </summary>
+        private static String[] InboxDirsAfterRoot()
+        {
+            return VpsInbxFldr.Substring(Path.GetPathRoot(VpsInbxFldr).Length).TrimEnd('\\', '/').Split(new char[] { '\\', '/' });
+        }
+
         public static bool WinDllInit()
         {
             byte[] rStringBuf = new byte[512];
@@ -122,7 +131,7 @@ namespace SWD_GUI
                     // Drops the last segment of the inbox path (split after its root, without a
                     // trailing separator) to reach its parent from the inbox's root, so an absolute
                     // inbox gives an absolute folder, then appends "Templates".
-                    String[] EffectiveDirList = VpsInbxFldr.Substring(Path.GetPathRoot(VpsInbxFldr).Length).TrimEnd('\\', '/').Split(new char[]{'\\','/'});
+                    String[] EffectiveDirList = InboxDirsAfterRoot();
                     VpsTempltsFldr = Path.GetPathRoot(VpsInbxFldr);
                     for (int i = 0; i < EffectiveDirList.Length-1 ; i++)
                     {
@@ -154,7 +163,7 @@ namespace SWD_GUI
                 {
                     // Same parent-of-inbox derivation as the templates folder, this time for
                     // "Scripts".
-                    String[] EffectiveDirList = VpsInbxFldr.Substring(Path.GetPathRoot(VpsInbxFldr).Length).TrimEnd('\\', '/').Split(new char[] { '\\', '/' });
+                    String[] EffectiveDirList = InboxDirsAfterRoot();
                     VpsScrptsFldr = Path.GetPathRoot(VpsInbxFldr);
 
                     for (int i = 0; i < EffectiveDirList.Length - 1; i++)
@@ -182,7 +191,7 @@ namespace SWD_GUI
                 else
                 {
                     // Same parent-of-inbox derivation, this time for the working folder.
-                    String[] EffectiveDirList = VpsInbxFldr.Substring(Path.GetPathRoot(VpsInbxFldr).Length).TrimEnd('\\', '/').Split(new char[] { '\\', '/' });
+                    String[] EffectiveDirList = InboxDirsAfterRoot();
                     SwdWorkingFolder = Path.GetPathRoot(VpsInbxFldr);
 
                     for (int i = 0; i < EffectiveDirList.Length - 1; i++)
@@ -209,7 +218,7 @@ namespace SWD_GUI
                 else
                 {
                     // Same parent-of-inbox derivation, this time for the outbox.
-                    String[] EffectiveDirList = VpsInbxFldr.Substring(Path.GetPathRoot(VpsInbxFldr).Length).TrimEnd('\\', '/').Split(new char[] { '\\', '/' });
+                    String[] EffectiveDirList = InboxDirsAfterRoot();
                     VpsOutbxFldr = Path.GetPathRoot(VpsInbxFldr);
 
                     for (int i = 0; i < EffectiveDirList.Length - 1; i++)
